@@ -1,0 +1,20 @@
+#region Includes
+
+
+using System.Windows.Forms;
+
+using Zallanex.Styles.ZallanexStyle;
+
+#endregion
+
+namespace Zallanex.OFS.OFSC.Components
+{
+    /// <summary>
+    /// Whether a page is currently open or closed.
+    /// </summary>
+    public enum PageState
+    { 
+        OPEN,
+        CLOSED,
+    }
+}
