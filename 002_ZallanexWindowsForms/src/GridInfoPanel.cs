@@ -102,9 +102,9 @@ namespace Zallanex.Windows.Forms
 		}
 
 		/// <summary>
-		/// gridCell must be in _gridInfoCells, or GetKey(-1) throws. On the last shown row this
-		/// returns that row's own cell. It returns null when the row is not in the shown
-		/// collection.
+		/// gridCell must be in _gridInfoCells, or GetKey(-1) throws. On the last shown row, or when
+		/// the next row is one the grid does not build, this returns that row's own cell. It
+		/// returns null when the row is not in the shown collection.
 		/// </summary>
 		public GridCell GetNextGridCell( GridCell gridCell )
 		{
@@ -130,7 +130,7 @@ namespace Zallanex.Windows.Forms
 
 					try
 					{
-						retCell = (GridCell)this._gridInfoCells[ nextRowIndex];
+						retCell = (GridCell)this._gridInfoCells[ nextRowIndex] ?? gridCell;
 					}
 					catch( Exception )
 					{
@@ -353,8 +353,8 @@ namespace Zallanex.Windows.Forms
 		}
 
 		/// <summary>
-		/// Every Cell.Index must have an info cell, and a parent cell's first control must be a
-		/// GridLabel.
+		/// Rows without an info cell are skipped, as in ReArrangeCells. A parent cell's first
+		/// control must be a GridLabel.
 		/// </summary>
 		public void ChangeCellImageState( CellCollection cellCollection )
 		{
@@ -364,7 +364,7 @@ namespace Zallanex.Windows.Forms
 				Cell cell = cellCollection[i];
 				GridCell gridInfoCell = _gridInfoCells[cell.Index] as GridCell;
 
-				if( gridInfoCell.IsParentCell )
+				if( gridInfoCell != null && gridInfoCell.IsParentCell )
 				{
 					GridLabel lbl = (gridInfoCell.Controls[0] as Control) as GridLabel;
 					lbl.imageState = ImageState.Open;

@@ -16,6 +16,7 @@ namespace Zallanex.Windows.Forms.Enums
 		/// <summary>
 		/// Cell is seen in hidden state
 		/// </summary>
-		Hidden
+		Hidden,
+		Invisible = Hidden
 	}
 }

@@ -6,7 +6,7 @@ namespace Zallanex.Windows.Forms.Enums
 	public enum DeviceProperty
 	{
 		/// <summary>
-		/// Values are implicit, 0 to 40 in declaration order. Inserting or reordering members
+		/// Values are implicit, 0 to 41 in declaration order. Inserting or reordering members
 		/// shifts every later value.
 		/// </summary>
 		DeviceID,
@@ -50,6 +50,68 @@ namespace Zallanex.Windows.Forms.Enums
 		PLCEventMaxPending,
 		PLCEventPollingRate,
 		BMXCRAEventPollingRate,
-		BMXERTEventPollingRate
+		BMXERTEventPollingRate,
+
+		/// <summary>
+		/// The names CellContext and the report give the rows. CellContext lists each group of
+		/// rows in the grid's order (device, generic, driver, push data, adjustment), and its
+		/// names for rows the grid does not build lie past the last row.
+		/// </summary>
+		LongFormat = DeviceID,
+		ShortFormat = DeviceAddress,
+		KeepAFormat = DeviceImage,
+		SelectedDriver = General,
+		SymbolTableFileName = SymbolTablePath,
+		PLCMemory = PLCEmbeddedData,
+		DbAccess = DatabaseAccess,
+		PLCType = PreloadSettings,
+		PreLoad = PreloadSettings,
+		PLCRevision = Consistencylevel,
+		ConsistencyLevel = Consistencylevel,
+		HistoricalData = Simulated,
+		AdditionFile = UnlocatedSupport,
+		MemoryLogging = Comment,
+		UsingDataDictionary = CommunicationInfo,
+		DriverInformation = DriverInfo,
+		YYYYYBit = TCPIP,
+		TCPIPDriverAddress = TCPIP,
+		ModbusSlaveRTUPCCHANNEL = DriverName,
+		DrvNameMenu = DriverName,
+		GatewayAddress = SelectedPLC,
+		SelPlcMenu = SelectedPLC,
+		ModbusIndex = ModBusIndex,
+		ModbusSlaveAddress = NOE_NOM,
+		Slave = MinimumCommunication,
+		MinConfigMenu = MinimumCommunication,
+		Nici = Swap32bitValues,
+		SwapCheck = Swap32bitValues,
+		PushDataOption = PushData,
+		PushObjectOption = ServiceSupport,
+		ServiceSupportCheck = ServiceSupport,
+		PushDataCycleTime = InitialValue,
+		PushDataInitialValueMenu = InitialValue,
+		PushDataOffset = PushDataArea,
+		BaseAddressTextBox = PushDataArea,
+		ApplevinLevel = StampOption,
+		StampOptionMenu = StampOption,
+		MaximumNoRangeSupport = QualityCheckRate,
+		QualityCheckRateTextBox = QualityCheckRate,
+		ConnectionInformation = AdjustmentInfo,
+		AliasName = MaxChannel,
+		MaxChannelTextBox = MaxChannel,
+		XWayGateway = DeviceTimeout,
+		DeviceTimeOut = DeviceTimeout,
+		Path = Frametimeout,
+		FrameTimeOut = Frametimeout,
+		MaxPending = Maxpending,
+		TEServiceSupportCheck = EventServiceSupport,
+		TEPendingMaximumTextBox = PLCEventMaxPending,
+		TEPollingRateTextBox = PLCEventPollingRate,
+		TECraPollingRateTextBox = BMXCRAEventPollingRate,
+		TErtPollingRateTextBox = BMXERTEventPollingRate,
+		ModbusBaud = BMXERTEventPollingRate + 1,
+		RemoteLogin,
+		Directory,
+		CopyToLocal
 	}
 }
