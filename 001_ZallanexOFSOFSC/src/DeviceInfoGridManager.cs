@@ -258,7 +258,7 @@ public class DeviceInfoGridManager
 		// Addresses are entered in upper case, so prefix checks such as "XWAYG", "MBT" and "U"
 		// match whatever the user types.
 		DeviceAddressValue.TextBox.CharacterCasing = CharacterCasing.Upper;
-		DeviceAddressValue.MakeReadOnly(readOnly: false);
+		DeviceAddressValue.MakeReadOnly(false);
 		// The address text stays editable even though the browse control is marked AlwaysDisable,
 		// and the back colour is kept white so it does not look disabled.
 		DeviceAddressValue.AlwaysDisable = true;
@@ -363,7 +363,7 @@ public class DeviceInfoGridManager
 		gridLabel4.Title = _resService.GetString("Display.PollingRate");
 		gridLabel4.Name = "Display.PollingRate";
 		gridLabel4.TextDrawRectangle = TextRectLevel2;
-		GridNumericUpDownControl1 gridNumericUpDownControl2 = new GridNumericUpDownControl1();
+		GridNumericUpDownControl gridNumericUpDownControl2 = new GridNumericUpDownControl();
 		gridNumericUpDownControl2.Name = "DeviceGrid.PollingRate";
 		gridNumericUpDownControl2.Panel1.Name = "DeviceGrid.PollingRate";
 		gridNumericUpDownControl2.NumericUpDownControl.Name = "DeviceGrid.PollingRate";
@@ -384,7 +384,7 @@ public class DeviceInfoGridManager
 		gridLabel5.Title = _resService.GetString("Display.BMXCRAPollingrate");
 		gridLabel5.Name = "Display.BMXCRAPollingrate";
 		gridLabel5.TextDrawRectangle = TextRectLevel2;
-		GridNumericUpDownControl1 gridNumericUpDownControl3 = new GridNumericUpDownControl1();
+		GridNumericUpDownControl gridNumericUpDownControl3 = new GridNumericUpDownControl();
 		gridNumericUpDownControl3.Name = "DeviceGrid.BMXCRAPollingrate";
 		gridNumericUpDownControl3.Panel1.Name = "DeviceGrid.BMXCRAPollingrate";
 		gridNumericUpDownControl3.NumericUpDownControl.Name = "DeviceGrid.BMXCRAPollingrate";
@@ -403,7 +403,7 @@ public class DeviceInfoGridManager
 		gridLabel6.Title = _resService.GetString("Display.BMXERTPollingrate");
 		gridLabel6.Name = "Display.BMXERTPollingrate";
 		gridLabel6.TextDrawRectangle = TextRectLevel2;
-		GridNumericUpDownControl1 gridNumericUpDownControl4 = new GridNumericUpDownControl1();
+		GridNumericUpDownControl gridNumericUpDownControl4 = new GridNumericUpDownControl();
 		gridNumericUpDownControl4.Name = "DeviceGrid.BMXERTPollingrate";
 		gridNumericUpDownControl4.Panel1.Name = "DeviceGrid.BMXERTPollingrate";
 		gridNumericUpDownControl4.NumericUpDownControl.Name = "DeviceGrid.BMXERTPollingrate";

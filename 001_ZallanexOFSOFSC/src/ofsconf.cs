@@ -12,6 +12,7 @@ using Zallanex.OFS.OFSC.Core.Enums;
 using Zallanex.OFS.OFSC.GUI.Dialogs;
 using ZallanexStyleCET;
 using System.Threading;
+using Zallanex.OFS.OFSC.Win32.Structures;
 
 namespace Zallanex.OFS.OFSC
 {

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using Zallanex.OFS.OFSC.Win32;
 using Zallanex.OFS.OFSC.Win32.Enums;
 using Zallanex.OFS.OFSC.Win32.Structures;
-using Zallanex.OFS.OFSC.Helper;
 
 namespace Zallanex.OFS.OFSC.Components
 {

@@ -3,7 +3,6 @@
 
 using System.Windows.Forms;
 
-using Zallanex.Styles.ZallanexStyle;
 
 #endregion
 

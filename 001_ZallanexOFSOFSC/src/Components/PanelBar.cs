@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using Zallanex.OFS.OFSC.Contracts;
 using Zallanex.OFS.OFSC.Core;
 
 namespace Zallanex.OFS.OFSC.Components

@@ -9,7 +9,6 @@ using Zallanex.OFS.OFSC.Services;
 using Zallanex.OFS.OFSC.Services.Configuration;
 using System.Resources;
 using Zallanex.OFS.OFSC.Services.Resource;
-using Zallanex.OFS.OFSC.Services.Messaging;
 
 namespace Zallanex.OFS.OFSC.Components
 {

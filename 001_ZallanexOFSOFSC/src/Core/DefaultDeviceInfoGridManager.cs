@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Zallanex.OFS.OFSC.Services.Resource;
 using Zallanex.OFS.OFSC.Services;
 using Zallanex.Windows.Forms;
+using PropertyGrid = Zallanex.Windows.Forms.PropertyGrid;
 #endregion
 namespace Zallanex.OFS.OFSC.Core
 {

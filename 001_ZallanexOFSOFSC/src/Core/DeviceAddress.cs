@@ -13,7 +13,7 @@ namespace Zallanex.OFS.OFSC.Core
 	/// a los intercambios internos, según el protocolo seleccionado (cada protocolo tiene su
 	/// exclusivo modo de expresar la dirección de comunicación).
 	/// </summary>
-	[TypeConverter(typeof(Zallanex.OFS.OFSC.Core.TypeConverters.DeviceAddress_changes))]
+	[TypeConverter(typeof(Zallanex.OFS.OFSC.Core.TypeConverters.DeviceInfoExpandableConverter))]
 	public class DeviceAddress : System.ICloneable
 	{
 		/// <summary>

@@ -9,7 +9,6 @@ using System.Xml;
 
 using Zallanex.OFS.OFSC.Core.CustomAttributes;
 using Zallanex.OFS.OFSC.Core.TypeConverters;
-using Zallanex.OFS.OFSC.Resources;
 using Zallanex.OFS.OFSC.Services;
 using Zallanex.OFS.OFSC.Services.Configuration;
 

@@ -11,9 +11,7 @@ using Microsoft.Win32;
 
 using Zallanex.Windows.Forms;
 using Zallanex.OFS.OFSC.Core.CustomAttributes;
-using Zallanex.OFS.OFSC.Core.Converters;
 using Zallanex.OFS.OFSC.Components;
-using Zallanex.OFS.OFSC.Core.Validators;
 using Zallanex.OFS.OFSC.Core.Constants;
 using Zallanex.OFS.OFSC.Services;
 using Zallanex.OFS.OFSC.Services.Configuration;

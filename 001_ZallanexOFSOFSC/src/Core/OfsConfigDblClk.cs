@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Resources;
 using ReportPrinting;
-using CommandBar;
 
 using Zallanex.Windows.Forms;
 

@@ -4,9 +4,7 @@ using System.Xml;
 
 using System.Collections.Specialized;
 
-using Zallanex.OFS.OFSC.Utilities;
 using Zallanex.OFS.OFSC.Core.CustomAttributes;
-using Zallanex.OFS.OFSC.Collections;
 
 using Zallanex.OFS.OFSC.Services.Configuration;
 using Zallanex.OFS.OFSC.Services;

@@ -15,7 +15,6 @@ using System.CodeDom.Compiler;
 
 using Zallanex.OFS.OFSC.Core.CustomAttributes;
 using Zallanex.OFS.OFSC.Services;
-using Zallanex.OFS.OFSC.Services.Logging;
 using Zallanex.OFS.OFSC.Services.Configuration;
 using Zallanex.OFS.OFSC.Services.Resource;
 using Zallanex.OFS.OFSC.Core.Enums;
@@ -794,7 +793,7 @@ namespace Zallanex.OFS.OFSC.Core
         /// <param name="defaultValue">Default value to return if data is not in the given range.</param>
         /// <param name="valAttr">Validation attribute for the value.</param>
         /// <returns>Validated data.</returns>
-        public static int GetValidInt(object val, int defaultValue, ValidatorAttribute valAttr)
+        public static int GetValidInt(object val, int defaultValue, ValidatorAttribute valAttr = null)
         {
             int retVal = defaultValue;
 

@@ -918,22 +918,22 @@ namespace Zallanex.OFS.OFSC.GUI
 			imageList56x56.ImageSize = new Size(59, 57);
 			imageList56x56.ColorDepth = ColorDepth.Depth32Bit;
 			imageList56x56.TransparentColor = Color.Transparent;
-			imageList56x56.Images.Add(resService.GetImage("DefaultDevice.XTEL"));
-			imageList56x56.Images.Add(resService.GetImage("DefaultDevice.ORPHEE"));
-			imageList56x56.Images.Add(resService.GetImage("DefaultDevice.PL7"));
-			imageList56x56.Images.Add(resService.GetImage("DefaultDevice.Unity"));
-			imageList56x56.Images.Add(resService.GetImage("DefaultDevice.Concept"));
-			imageList56x56.Images.Add(resService.GetImage("DefaultDevice.Unknown"));
+			imageList56x56.Images.Add((Image)resService.GetImage("DefaultDevice.XTEL"));
+			imageList56x56.Images.Add((Image)resService.GetImage("DefaultDevice.ORPHEE"));
+			imageList56x56.Images.Add((Image)resService.GetImage("DefaultDevice.PL7"));
+			imageList56x56.Images.Add((Image)resService.GetImage("DefaultDevice.Unity"));
+			imageList56x56.Images.Add((Image)resService.GetImage("DefaultDevice.Concept"));
+			imageList56x56.Images.Add((Image)resService.GetImage("DefaultDevice.Unknown"));
 
 			imageList24x24.ImageSize = new Size(24,24);
 			imageList24x24.ColorDepth = ColorDepth.Depth32Bit;
 			imageList24x24.TransparentColor = Color.Transparent;
-			imageList24x24.Images.Add(resService.GetImage("DefaultDevice.XTEL"));
-			imageList24x24.Images.Add(resService.GetImage("DefaultDevice.ORPHEE"));
-			imageList24x24.Images.Add(resService.GetImage("DefaultDevice.PL7"));
-			imageList24x24.Images.Add(resService.GetImage("DefaultDevice.Unity"));
-			imageList24x24.Images.Add(resService.GetImage("DefaultDevice.Concept"));
-			imageList24x24.Images.Add(resService.GetImage("DefaultDevice.Unknown"));
+			imageList24x24.Images.Add((Image)resService.GetImage("DefaultDevice.XTEL"));
+			imageList24x24.Images.Add((Image)resService.GetImage("DefaultDevice.ORPHEE"));
+			imageList24x24.Images.Add((Image)resService.GetImage("DefaultDevice.PL7"));
+			imageList24x24.Images.Add((Image)resService.GetImage("DefaultDevice.Unity"));
+			imageList24x24.Images.Add((Image)resService.GetImage("DefaultDevice.Concept"));
+			imageList24x24.Images.Add((Image)resService.GetImage("DefaultDevice.Unknown"));
 
 			devices.Text = resService.GetString("MainForm.treeViewOptions.Devices");
 			deviceOverView.Text = resService.GetString("MainForm.treeViewOptions.DeviceOverview");
@@ -991,7 +991,7 @@ namespace Zallanex.OFS.OFSC.GUI
 
 				if (type == typeof(PictureBox))
 				{
-					((PictureBox)c).Image = resService.GetImage(res + c.Name);
+					((PictureBox)c).Image = (Image)resService.GetImage(res + c.Name);
 				}
 			}
 		}
@@ -1142,7 +1142,7 @@ namespace Zallanex.OFS.OFSC.GUI
 				{
 					errorString = resService.GetString("Message.NoDeviceAddress1") + oDevice.DeviceName + resService.GetString("Message.NoDeviceAddress2");
 					Zallanex.OFS.OFSC.Core.ErrorInfo errorInfo = new Zallanex.OFS.OFSC.Core.ErrorInfo(errorString,
-						oDevice.DeviceID.ToString(), (int)Zallanex.OFS.OFSC.Core.ErrorType.Null);
+						oDevice.DeviceID.ToString(), (int)Zallanex.OFS.OFSC.Core.ErrorInfo.EnumErrorType.Null);
 					errorList.Add(errorInfo);
 				}
 			}
@@ -1168,7 +1168,7 @@ namespace Zallanex.OFS.OFSC.GUI
 								{
 									errorString = resService.GetString("Message.DuplicateDevice1") + oDevice.DeviceName + resService.GetString("Message.DuplicateDevice2") + oSubDevice.DeviceName + resService.GetString("Message.DuplicateDevice3");
 									Zallanex.OFS.OFSC.Core.ErrorInfo errorInfo = new Zallanex.OFS.OFSC.Core.ErrorInfo(errorString,
-										oDevice.DeviceID.ToString(), (int)Zallanex.OFS.OFSC.Core.ErrorType.Duplicate);
+										oDevice.DeviceID.ToString(), (int)Zallanex.OFS.OFSC.Core.ErrorInfo.EnumErrorType.Duplicate);
 									errorList.Add(errorInfo);
 									// Each device is reported at most once, but both sides of a
 									// duplicate pair are reported.

@@ -9,7 +9,7 @@ namespace Zallanex.OFS.OFSC.Win32
 	/// <summary>
 	/// Summary description for NativeMethods.
 	/// </summary>
-	public sealed class NativeMethods
+	public sealed partial class NativeMethods
 	{
 		#region Window Related Functions
 		[DllImport("user32")]
@@ -123,7 +123,7 @@ namespace Zallanex.OFS.OFSC.Win32
 
 	// http://msdn.microsoft.com/library/en-us/commctl/tooltip/macros.asp?frame=true
 
-	public sealed class Constants
+	public sealed partial class NativeMethods
 	{
 		public const int SWP_NOSIZE = 0x0001;
 		public const int SWP_NOMOVE = 0x0002;
@@ -131,6 +131,7 @@ namespace Zallanex.OFS.OFSC.Win32
 		public const int SWP_NOZORDER = 0x0004; 
 
 		public const string TOOLTIP_CLASS = "tooltips_class32";
+		public const string TOOLTIPS_CLASS = TOOLTIP_CLASS;
 		public const int WM_USER = 0x0400;
 		/// <summary>
 		/// unchecked is needed because 0x80000000 does not fit in a positive int; the constant
@@ -146,6 +147,8 @@ namespace Zallanex.OFS.OFSC.Win32
 		public const int TTM_TRACKACTIVATE = WM_USER + 17;
 		public const int TTM_TRACKPOSITION = WM_USER + 18;
 		public const int TTM_SETTITLE = WM_USER + 33;
+		public const int TTM_SETTITLEW = TTM_SETTITLE;
+		public const int TTM_SETDELAYTIME = WM_USER + 3;
 		public const int TTM_SETMAXTIPWIDTH = WM_USER + 24;
 		public const int TTF_CENTERTIP = 0x0002;
 		public const int TTF_TRANSPARENT = 0x0100;
@@ -206,8 +209,6 @@ namespace Zallanex.OFS.OFSC.Win32
 			}
 		}
 
-		// Do not create
-		private Constants(){}
 	}
 	#endregion
 }

@@ -22,6 +22,10 @@ namespace Zallanex.OFS.OFSC.Core.Enums
         Yes = 8,
         No = 16,
         Exit = 32,
+        OK = Ok,
+        YesNo2 = Yes | No,
+        YesNoCancel = Yes | No | Cancel,
+        YesNoCancel2 = YesNoCancel,
     }
 
     public enum ErrorType 

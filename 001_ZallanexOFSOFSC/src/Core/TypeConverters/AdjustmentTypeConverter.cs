@@ -11,12 +11,9 @@ using System.Windows.Forms.Design;
 using System.Security.Permissions;
 using System.Reflection;
 using Zallanex.Windows.Forms;
-using Zallanex.OFS.OFSC.Localization;
 using Zallanex.OFS.OFSC.Core.Enums;
 using Zallanex.OFS.OFSC.GUI.Dialogs;
-using Zallanex.OFS.OFSC.Core.AttribEditors;
 using Zallanex.OFS.OFSC.Services;
-using Zallanex.OFS.OFSC.Services.Device;
 
 #endregion
 

@@ -8,9 +8,7 @@ using System.Globalization;
 using System.Windows.Forms.ComponentModel;
 using System.Windows.Forms;
 using Zallanex.Windows.Forms;
-using Zallanex.OFS.OFSC.Localization;
 using Zallanex.OFS.OFSC.Core.Enums;
-using Zallanex.OFS.OFSC.Core.AttribEditors;
 #endregion
 
 

@@ -102,7 +102,7 @@ namespace Zallanex.OFS.OFSC.Core.TypeConverters
 			 PropertyDescriptorCollection pdcGenericCollection = new PropertyDescriptorCollection(new PropertyDescriptor[] { pdc["ConsistencyLevel"], pdc["ReadOnly"], pdc["Simulated"], pdc["UnlocatedSupport"] });
 			 // Extra settings appear only when the inspected object is exactly a DefaultDevice
 			 // (not a subclass) with the channels template.
-			 if(context.Instance.GetType() == typeof(DefaultDevice) && ((DefaultDevice)context.Instance).DeviceTemplate == Enums.DeviceTemplate.Device_with_channels)
+			 if(context.Instance.GetType() == typeof(DefaultDevice) && ((DefaultDevice)context.Instance).DeviceTemplate == Enums.Template.Default)
 			 {
 				pdcGenericCollection.Add(pdc["PreLoad"]);
 				pdcGenericCollection.Add(pdc["DynamicConsistency"]);
@@ -114,7 +114,7 @@ namespace Zallanex.OFS.OFSC.Core.TypeConverters
              // Adjustment is always shown; PushData only for a DefaultDevice with the channels
              // template.
              PropertyDescriptorCollection pdcCommCollection = new PropertyDescriptorCollection(new PropertyDescriptor[] { pdc["Adjustment"] });
-			 if(context.Instance.GetType() == typeof(DefaultDevice) && ((DefaultDevice)context.Instance).DeviceTemplate == Enums.DeviceTemplate.Device_with_channels)
+			 if(context.Instance.GetType() == typeof(DefaultDevice) && ((DefaultDevice)context.Instance).DeviceTemplate == Enums.Template.Default)
 				 pdcCommCollection.Add(pdc["PushData"]);
 		     return pdcCommCollection;
 		 }

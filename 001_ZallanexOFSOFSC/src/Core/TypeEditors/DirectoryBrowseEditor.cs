@@ -3,7 +3,6 @@ using System.Drawing.Design;
 using System.Security.Permissions;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using Zallanex.OFS.OFSC.Core.Helpers;
 using Zallanex.OFS.OFSC.Win32;
 
 namespace Zallanex.OFS.OFSC.Core.TypeEditors

@@ -11,7 +11,6 @@ using System.Windows.Forms.ComponentModel;
 using Zallanex.OFS.OFSC.GUI;
 using Zallanex.OFS.OFSC.GUI.Dialogs;
 using Zallanex.OFS.OFSC.Services;
-using Zallanex.OFS.OFSC.Services.Project;
 using Zallanex.OFS.OFSC.Services.Resource;
 
 #endregion

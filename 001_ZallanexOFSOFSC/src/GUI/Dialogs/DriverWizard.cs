@@ -5,11 +5,9 @@ using System.Data;
 using System.Windows.Forms;
 using System.Net;
 using Zallanex.OFS.OFSC.Components;
-using Zallanex.OFS.OFSC.Topology;
 using Zallanex.OFS.OFSC.Core;
 using Zallanex.OFS.OFSC.Core.Constants;
 using Zallanex.OFS.OFSC.Core.Enums;
-using Zallanex.OFS.OFSC.GUI.ChildWindows;
 using Zallanex.OFS.OFSC.Services;
 using Zallanex.OFS.OFSC.Services.Resource;
 

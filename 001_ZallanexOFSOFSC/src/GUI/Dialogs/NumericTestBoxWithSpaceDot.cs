@@ -5,7 +5,6 @@ using System.Windows.Forms.Design;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Zallanex.OFS.OFSC.Components;
-using Zallanex.WinFormsUI.Controls;
 using Zallanex.OFS.OFSC.Win32.Enums;
 
 namespace Zallanex.OFS.OFSC.GUI.Dialogs

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Zallanex.OFS.OFSC.Components;
 using Zallanex.OFS.OFSC.Core;
 using Zallanex.OFS.OFSC.Core.Enums;
-using Zallanex.OFS.OFSC.Core.Helpers;
 using Zallanex.OFS.OFSC.Services;
 using Zallanex.OFS.OFSC.Services.Configuration;
 using Zallanex.OFS.OFSC.Services.Resource;
@@ -484,7 +483,7 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 				}
 				if (ctrlType == typeof(PictureBox))
 				{
-					((PictureBox)ctrl).Image = resService.GetImage(resBase + ctrl.Name);
+					((PictureBox)ctrl).Image = (Image)resService.GetImage(resBase + ctrl.Name);
 				}
 			}
 		}

@@ -7,7 +7,6 @@ using Zallanex.OFS.OFSC.Core;
 using Zallanex.OFS.OFSC.Core.TypeConverters;
 using Zallanex.OFS.OFSC.Services;
 using Zallanex.OFS.OFSC.Services.Configuration;
-using Zallanex.OFS.OFSC.Services.DeviceService;
 using Zallanex.OFS.OFSC.Services.Resource;
 using Zallanex.Windows.Forms;
 
@@ -138,7 +137,7 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 		{
 			if (defaultDeviceInfoGridManager == null)
 			{
-				defaultDeviceInfoGridManager = new DefaultDeviceInfoGridManager(this.propertyBrowserdefault.GridInternal, configService.DeviceTemplate, isDefaultDeviceInfo: false);
+				defaultDeviceInfoGridManager = new DefaultDeviceInfoGridManager(this.propertyBrowserdefault.GridInternal, configService.DeviceTemplate, false);
 				this.InitDefaultDeviceInfoGrid();
 				this.defaultDeviceInfoGridManager.PopulateGrid();
 			}
@@ -299,7 +298,7 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 		{
 			if (defaultDeviceInfoGridManager == null)
 			{
-				defaultDeviceInfoGridManager = new DefaultDeviceInfoGridManager(this.propertyBrowserdefault.GridInternal, configService.DeviceTemplate, isDefaultDeviceInfo: false);
+				defaultDeviceInfoGridManager = new DefaultDeviceInfoGridManager(this.propertyBrowserdefault.GridInternal, configService.DeviceTemplate, false);
 			}
 			defaultDeviceInfoGridManager.ChangeContext(configService.DeviceTemplate);
 		}

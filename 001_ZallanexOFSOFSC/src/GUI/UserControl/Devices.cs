@@ -243,7 +243,7 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
         private void PropertyBrowser_Leave(object sender, EventArgs e)
         {
             currentColour = PropertyBrowser.DisabledColour;
-            GridCell cell=((PropertyBrowser)sender).GridInternal.PrevGridCell;
+            GridCellEntry cell=((PropertyBrowser)sender).GridInternal.PrevGridCell;
             GridCellChanged(null,new CellEventArgs(cell));
         }
 

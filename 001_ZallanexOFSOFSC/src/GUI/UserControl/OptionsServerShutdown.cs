@@ -244,7 +244,7 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 				// To reset the pictures
 				if (t == typeof(System.Windows.Forms.PictureBox))
 				{
-					((System.Windows.Forms.PictureBox)subControl).Image = resService.GetImage(gen_root + subControl.Name);
+					((System.Windows.Forms.PictureBox)subControl).Image = (Image)resService.GetImage(gen_root + subControl.Name);
 				}
 			}
 		}

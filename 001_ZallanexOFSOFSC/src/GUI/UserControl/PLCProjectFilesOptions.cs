@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Zallanex.Windows.Forms;
 using Zallanex.OFS.OFSC.Services;
 using Zallanex.OFS.OFSC.Services.Configuration;
-using Zallanex.OFS.OFSC.Services.Validation;
 using Zallanex.OFS.OFSC.Services.Resource;
 using Zallanex.OFS.OFSC.Components;
 using Zallanex.OFS.OFSC;

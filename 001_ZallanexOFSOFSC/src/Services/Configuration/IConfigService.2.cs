@@ -12,7 +12,7 @@ using Zallanex.OFS.OFSC.Core.Enums;
 
 namespace Zallanex.OFS.OFSC.Services.Configuration
 {
-    public interface IConfigService 
+    public partial interface IConfigService 
     {
 
         /// <summary>

@@ -8,9 +8,7 @@ using System.Xml.Schema;
 using Zallanex.OFS.OFSC.Core;
 using Zallanex.OFS.OFSC.Core.Enums;
 using Zallanex.OFS.OFSC.GUI;
-using Zallanex.OFS.OFSC.GUI.Controls.NetworkSettings.PLCSettings.EditForms;
 using Zallanex.OFS.OFSC.GUI.Dialogs;
-using Zallanex.Service;
 using System.Resources;
 using Zallanex.Windows.Forms;
 using Zallanex.OFS.OFSC.Services.Resource;
@@ -264,7 +262,7 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
                 OnServiceBreakAccured();
                 resourceService.LoadResourcesInitial();
                 System.Windows.Forms.DialogResult result = MessageBoxEx.Display(resourceService.GetString("Message.LockedConfig"), resourceService.GetString("Message.LockedStart"),
-                    MessageButtons2.YesNoCancel2, resourceService.GetImage("Icons.79x77.Locked"));
+                    MessageButtons2.YesNoCancel2, (System.Drawing.Image)resourceService.GetImage("Icons.79x77.Locked"));
 
                 // Only Yes continues, by raising Initialize with true; No and Cancel both set
                 // ExitApplication.
@@ -297,7 +295,7 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
                     OnServiceBreakAccured();
                     resourceService.LoadResourcesInitial();
                     System.Windows.Forms.DialogResult result = MessageBoxEx.Display(resourceService.GetString("Message.PrevConfig.Header"), resourceService.GetString("Message.PrevConfig"),
-                        MessageButtons2.YesNo2, resourceService.GetImage("Icons.79x77.ImportSettings"));
+                        MessageButtons2.YesNo2, (System.Drawing.Image)resourceService.GetImage("Icons.79x77.ImportSettings"));
                     if (result == DialogResult.Yes)
                     {
                         // On Yes the registry settings become both the root and the primary source
@@ -371,6 +369,19 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
         {
             get { return primaryService.AliasMaxID; }
             set { primaryService.AliasMaxID=value; }
+        }
+        public ArrayList SymbolFileList
+        {
+            get { return primaryService.SymbolFileList; }
+            set { primaryService.SymbolFileList = value; }
+        }
+        public void PersistPropertySet()
+        {
+            primaryService.PersistPropertySet();
+        }
+        public DeviceInfo GetPropertySet()
+        {
+            return primaryService.GetPropertySet();
         }
         public void ResetSyncData()
         {
@@ -1123,7 +1134,7 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
                 {
                     OnServiceBreakAccured();
                     MessageBoxEx.Display(resourceService.GetString("Message.ConfigMissing.Header"), resourceService.GetString("Message.ConfigMissing"),
-                        MessageButtons2.Ok, resourceService.GetImage("Icons.79x77.Synchronize"));
+                        MessageButtons2.Ok, (System.Drawing.Image)resourceService.GetImage("Icons.79x77.Synchronize"));
                     return;
                 }
 
@@ -1134,7 +1145,7 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
                     OnServiceBreakAccured();
                     resourceService.LoadResourcesInitial();
                     System.Windows.Forms.DialogResult result = MessageBoxEx.Display(resourceService.GetString("Message.PrevConfig.Header"), resourceService.GetString("Message.PrevConfig"),
-                        MessageButtons2.YesNo2, resourceService.GetImage("Icons.79x77.ImportSettings"));
+                        MessageButtons2.YesNo2, (System.Drawing.Image)resourceService.GetImage("Icons.79x77.ImportSettings"));
                     if (result == DialogResult.Yes)
                         ReloadDeviceConfig();
                     else
@@ -1150,7 +1161,7 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
                     OnServiceBreakAccured();
                     resourceService.LoadResourcesInitial();
                     System.Windows.Forms.DialogResult result = MessageBoxEx.Display(resourceService.GetString("Message.ConfigChanged.Header"), resourceService.GetString("Message.ConfigChanged"),
-                        MessageButtons2.YesNo2, resourceService.GetImage("Icons.79x77.Synchronize"));
+                        MessageButtons2.YesNo2, (System.Drawing.Image)resourceService.GetImage("Icons.79x77.Synchronize"));
                     if (result == DialogResult.Yes)
                         ReloadDeviceConfig();
                     else

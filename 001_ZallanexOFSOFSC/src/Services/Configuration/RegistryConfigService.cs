@@ -10,7 +10,6 @@ using System.Text.RegularExpressions;
 
 using Microsoft.Win32;
 
-using Zallanex.OFS.Helper.ExceptionHandler;
 using Zallanex.OFS.OFSC.Core;
 using Zallanex.OFS.OFSC.Core.Enums;
 using Zallanex.OFS.OFSC.Services.Resource;

@@ -230,7 +230,7 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
                 {
                     // 33 is passed as the fallback when the Version value cannot be read as an
                     // int.
-                    ConfigService.version = Utils.GetValidInt(version1.GetAttribute("value"), 33);
+                    this.version = Utils.GetValidInt(version1.GetAttribute("value"), 33);
                 }
 
 				XmlElement Lock = (XmlElement)xDoc.SelectSingleNode("/Configuration/Miscellaneous/add[@key='Lock']");
@@ -239,13 +239,13 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
 				{
 					l1 = Utils.GetValidInt(Lock.GetAttribute("value"),0);
 					// Any nonzero value counts as locked.
-					ConfigService.lockStatus = ((( l1 == 0))? false:true);
+					this.lockStatus = ((( l1 == 0))? false:true);
 				}
 
 				XmlElement Signature = (XmlElement)xDoc.SelectSingleNode("/Configuration/Miscellaneous/add[@key='Signature']");
 				if (Signature != null)
 				{
-                    ConfigService.dirtyCode = Utils.GetValidInt(Signature.GetAttribute("value"),0);
+                    this.dirtyCode = Utils.GetValidInt(Signature.GetAttribute("value"),0);
 				}
 			
 			

@@ -13,7 +13,6 @@ using Zallanex.OFS.OFSC.Core;
 using Zallanex.OFS.OFSC.Core.Enums;
 using Zallanex.OFS.OFSC.Services.Configuration;
 using Zallanex.OFS.OFSC.Services.Resource;
-using Zallanex.OFS.OFSC.Services.Server;
 
 
 
