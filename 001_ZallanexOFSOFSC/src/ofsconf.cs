@@ -228,7 +228,7 @@ namespace Zallanex.OFS.OFSC
             ResResourceService resService = (ResResourceService)ServiceManager.Services.GetService(typeof(IResourceService));
             // The message joins the full exception text with its stack trace, separated by a blank
             // line.
-            new BugDialog(resService.GetString("Message.BugFound"), e.Exception.ToString() + "\n\n" + e.Exception.StackTrace);
+            new BugDialog(resService.GetString("Message.BugFound"), e.Exception.ToString() + "\n\n" + e.Exception.StackTrace).ShowDialog();
         }
 
         /// <summary>

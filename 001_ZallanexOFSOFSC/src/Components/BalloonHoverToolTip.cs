@@ -60,8 +60,9 @@ namespace Zallanex.OFS.OFSC.Components
         protected override void Dispose( bool disposing )
         {
 
-            // The native tooltip window is destroyed even when disposing is false.
-            if (m_window.Handle !=  IntPtr.Zero)
+            // The native tooltip window is destroyed on the window's thread only; the finalizer
+            // thread must not touch it.
+            if (disposing && m_window.Handle !=  IntPtr.Zero)
             {
                 m_window.DestroyHandle();
             }

@@ -155,6 +155,7 @@ namespace Zallanex.OFS.OFSC.Components
             CreateParams parms = new CreateParams();
             // Nom de la classe Win32
             parms.ClassName = NativeMethods.TOOLTIPS_CLASS;
+            parms.Caption = string.Empty;
 
             // styles 
             parms.Style = NativeMethods.WS_POPUP | NativeMethods.TTS_ALWAYSTIP | NativeMethods.TTS_NOPREFIX | NativeMethods.TTS_BALLOON | NativeMethods.TTS_CLOSE;

@@ -134,7 +134,9 @@ namespace Zallanex.OFS.OFSC.Components
         public void SetCellActive(int row, int col)
         {
             // Moving the cell raises OnCurrentCellChanged. The flag stops that move from
-            // triggering a validation pass.
+            // triggering a validation pass. A row past the last one is not a cell to move to.
+            if (row >= this.BindingContext[this.DataSource].Count)
+                return;
             validating = true;
             this.CurrentCell = new DataGridCell(row, col);
             validating = false;

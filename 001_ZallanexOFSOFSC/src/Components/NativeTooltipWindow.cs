@@ -38,7 +38,7 @@ namespace Zallanex.OFS.OFSC.Components
 			// window set as Parent above.
 			cp.Style = unchecked((int)0x80000040); //WS_POPUP | TTS_BALLOON
 			cp.ExStyle = 0;
-			cp.Caption = null;
+			cp.Caption = string.Empty;
 			return cp;
 		}
 	}

@@ -121,12 +121,9 @@ namespace Zallanex.OFS.OFSC.Core
 					cells = this.GetDefaultContext();
 					break;
 			}
-            // GetCell writes Invisible into the shared DeviceName cell before it is passed to
+            // GetCell writes Invisible into the shared LongFormat cell before it is passed to
             // Remove, so that cell object leaves here with state Invisible whatever the branch
             // set.
-            cells.Remove(GetCell(DeviceProperty.DeviceName, CellState.Invisible));
-            // The same applies to LongFormat: its shared cell is set to Invisible before being
-            // passed to Remove.
             cells.Remove(GetCell(DeviceProperty.LongFormat, CellState.Invisible));
 
 			return cells;
@@ -157,7 +154,7 @@ namespace Zallanex.OFS.OFSC.Core
 			cells.Add(GetCell(DeviceProperty.AliasName,				CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.XWayGateway,			CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.Path,					CellState.Disabled));
-			cells.Add(GetCell(DeviceProperty.SymbolTablePath,		CellState.Disabled));
+			cells.Add(GetCell(DeviceProperty.MaxPending,		CellState.Disabled));
 			
 			return cells;
 		}
@@ -186,7 +183,7 @@ namespace Zallanex.OFS.OFSC.Core
 			cells.Add(GetCell(DeviceProperty.AliasName,				CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.XWayGateway,			CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.Path,					CellState.Disabled));
-			cells.Add(GetCell(DeviceProperty.SymbolTablePath,		CellState.Disabled));
+			cells.Add(GetCell(DeviceProperty.MaxPending,		CellState.Disabled));
 			
 			return cells;
 		}
@@ -206,7 +203,7 @@ namespace Zallanex.OFS.OFSC.Core
 			cells.Add(GetCell(DeviceProperty.ConnectionInformation,	CellState.Enabled));
 			cells.Add(GetCell(DeviceProperty.AliasName,				CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.Path,					CellState.Disabled));
-			cells.Add(GetCell(DeviceProperty.SymbolTablePath,		CellState.Disabled));
+			cells.Add(GetCell(DeviceProperty.MaxPending,		CellState.Disabled));
 			
 			return cells;
 		}
@@ -368,7 +365,7 @@ namespace Zallanex.OFS.OFSC.Core
 			cells.Add(GetCell(DeviceProperty.AliasName , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.XWayGateway , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.Path , CellState.Disabled));
-			cells.Add(GetCell(DeviceProperty.SymbolTablePath , CellState.Disabled));
+			cells.Add(GetCell(DeviceProperty.MaxPending , CellState.Disabled));
 			return cells;
 		}
 
@@ -583,7 +580,7 @@ namespace Zallanex.OFS.OFSC.Core
 			cells.Add(GetCell(DeviceProperty.AliasName , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.XWayGateway , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.Path , CellState.Disabled));
-			cells.Add(GetCell(DeviceProperty.SymbolTablePath , CellState.Disabled));			
+			cells.Add(GetCell(DeviceProperty.MaxPending , CellState.Disabled));			
 			return cells;
 		}
 
@@ -746,7 +743,7 @@ namespace Zallanex.OFS.OFSC.Core
 			if(!deviceInfo.CommunicationInfo.Driver.IsGateWayChecked)
 			{
 				cells.Add(GetCell(DeviceProperty.Path , CellState.Disabled));
-				cells.Add(GetCell(DeviceProperty.SymbolTablePath , CellState.Disabled));
+				cells.Add(GetCell(DeviceProperty.MaxPending , CellState.Disabled));
 				cells.Add(GetCell(DeviceProperty.AliasName , CellState.Enabled));
 				cells.Add(GetCell(DeviceProperty.XWayGateway , CellState.Enabled));
 				cells.Remove(GetCell(DeviceProperty.ModbusSlaveAddress , CellState.Enabled));
@@ -926,7 +923,7 @@ namespace Zallanex.OFS.OFSC.Core
 			}
 			cells.Add(GetCell(DeviceProperty.XWayGateway , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.Path , CellState.Disabled));
-			cells.Add(GetCell(DeviceProperty.SymbolTablePath , CellState.Disabled));
+			cells.Add(GetCell(DeviceProperty.MaxPending , CellState.Disabled));
 			return cells;
 		}
 
@@ -998,7 +995,7 @@ namespace Zallanex.OFS.OFSC.Core
 			cells.Add(GetCell(DeviceProperty.CopyToLocal , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.ConnectionInformation , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.Path , CellState.Disabled));
-			cells.Add(GetCell(DeviceProperty.SymbolTablePath , CellState.Disabled));
+			cells.Add(GetCell(DeviceProperty.MaxPending , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.AliasName , CellState.Disabled));
 			// XWay gateway is enabled when the driver has a gateway value; the AliasPath "USBX"
 			// check runs after, so for USBX the same cell ends disabled.
@@ -1089,7 +1086,7 @@ namespace Zallanex.OFS.OFSC.Core
 			cells.Add(GetCell(DeviceProperty.CopyToLocal , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.ConnectionInformation , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.Path , CellState.Disabled));
-			cells.Add(GetCell(DeviceProperty.SymbolTablePath , CellState.Disabled));
+			cells.Add(GetCell(DeviceProperty.MaxPending , CellState.Disabled));
 			cells.Add(GetCell(DeviceProperty.AliasName , CellState.Disabled));
 			if(deviceInfo.CommunicationInfo.Driver.XWayGateway.Trim().Length != 0)
 			{
@@ -1304,7 +1301,7 @@ namespace Zallanex.OFS.OFSC.Core
 			cellCache.Add(DeviceProperty.MaximumNoRangeSupport , new Cell(DeviceProperty.MaximumNoRangeSupport,CellState.Disabled));
 			cellCache.Add(DeviceProperty.AliasName , new Cell(DeviceProperty.AliasName,CellState.Disabled));
 			cellCache.Add(DeviceProperty.Path , new Cell(DeviceProperty.Path,CellState.Disabled));
-			cellCache.Add(DeviceProperty.SymbolTablePath , new Cell(DeviceProperty.SymbolTablePath,CellState.Disabled));
+			cellCache.Add(DeviceProperty.MaxPending , new Cell(DeviceProperty.MaxPending,CellState.Disabled));
 			cellCache.Add(DeviceProperty.XWayGateway , new Cell(DeviceProperty.XWayGateway,CellState.Disabled));
 			cellCache.Add(DeviceProperty.Directory , new Cell(DeviceProperty.Directory,CellState.Disabled));
 			cellCache.Add(DeviceProperty.SymbolTableFileName , new Cell(DeviceProperty.SymbolTableFileName,CellState.Disabled));

@@ -142,10 +142,6 @@ namespace Zallanex.OFS.OFSC.GUI
 				resService.CultureChanged += new EventHandler(CultureChanged);
 				this.Closing += new CancelEventHandler(MainForm_Closing);
 
-				// The second command bar (the toolbar added in CreateMenuBindings) starts
-				// disabled.
-				commandBarManager.CommandBars[1].Enabled = false;
-
 
 				if(StartUp.IsVista == false)
 				{
@@ -331,8 +327,12 @@ namespace Zallanex.OFS.OFSC.GUI
 			treeViewOptions.EndUpdate();
 			this.Activate();
 
-			devices1.deviceInfoGridManager.UpdateUsingDataDictionary();
-			devices1.deviceInfoGridManager.UpdateNewSymbolDetection();
+			// A configuration without any device alias has no device grid yet.
+			if (devices1.deviceInfoGridManager != null)
+			{
+				devices1.deviceInfoGridManager.UpdateUsingDataDictionary();
+				devices1.deviceInfoGridManager.UpdateNewSymbolDetection();
+			}
 
 			//checking for previous versions registry entry
 			if( configService.registryPresent == true)
@@ -369,7 +369,7 @@ namespace Zallanex.OFS.OFSC.GUI
             int currentProcessCount = 0;
 
 			// A pending device-grid error keeps the form open.
-			if(devices1.deviceInfoGridManager.deviceGridInfoValidator.errorFlag == true)
+			if(devices1.deviceInfoGridManager != null && devices1.deviceInfoGridManager.deviceGridInfoValidator.errorFlag == true)
 			{
 				args.Cancel = true;
 				return;
@@ -1815,7 +1815,7 @@ namespace Zallanex.OFS.OFSC.GUI
                 return false;
             }
 
-			if (devices1.deviceInfoGridManager.deviceGridInfoValidator.errorFlag)
+			if (devices1.deviceInfoGridManager != null && devices1.deviceInfoGridManager.deviceGridInfoValidator.errorFlag)
 			{
 				// The grid error flag is consumed, so the next validation passes unless the grid
 				// sets it again.
@@ -2060,8 +2060,8 @@ namespace Zallanex.OFS.OFSC.GUI
 
 
             // The first selection at startup skips the address check, because no device address
-            // has been edited yet.
-            if (fsttime == true)
+            // has been edited yet, and so does a configuration without any device alias.
+            if (fsttime == true && devices1.deviceInfoGridManager != null)
             {
                 string addrpath = null;
                 //Getting the values into the strings
