@@ -49,6 +49,17 @@ namespace OFSconf.Tests
             return form;
         }
 
+        /// <summary>
+        /// Closes a main window without changes pending. The menu bars belong to the menu
+        /// service, which outlives the window, so they are taken off it first.
+        /// </summary>
+        public static void CloseMainForm(MainForm form)
+        {
+            Config.ConfigChanged = false;
+            form.Controls.Remove(Menus.MenuManager);
+            form.Dispose();
+        }
+
         public static void Select(MainForm form, string nodeText)
         {
             TreeView tree = Field<TreeView>(form, "treeViewOptions");

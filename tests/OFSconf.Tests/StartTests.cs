@@ -50,7 +50,7 @@ namespace OFSconf.Tests
             finally
             {
                 Program.Config.ViewSettings = saved;
-                form.Dispose();
+                Program.CloseMainForm(form);
             }
         }
     }

@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+using Zallanex.OFS.OFSC.Core.Enums;
+using Zallanex.OFS.OFSC.Services.Configuration;
+
+namespace OFSconf.Tests
+{
+    [Collection("Program")]
+    public class ResourceTests
+    {
+        [Fact]
+        public void EveryLiteralKeyOfTheCodeHasAText()
+        {
+            string source = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../001_ZallanexOFSOFSC/src"));
+            int keys = 0;
+            foreach (string file in Directory.GetFiles(source, "*.cs", SearchOption.AllDirectories))
+                foreach (Match m in Regex.Matches(File.ReadAllText(file), "(GetString|GetImage|GetBitmap|GetIcon)\\(\\s*\"([^\"]+)\"\\s*\\)"))
+                {
+                    keys++;
+                    if (m.Groups[1].Value == "GetString")
+                        Assert.True(Program.Resources.GetString(m.Groups[2].Value) != string.Empty, m.Groups[2].Value);
+                    else
+                        Assert.True(Program.Resources.GetImage(m.Groups[2].Value) != null, m.Groups[2].Value);
+                }
+            Assert.True(keys > 300);
+            // Error and Info tooltips split their text at "##".
+            Assert.Equal("New device alias", Program.Resources.GetToolTipInfo("Info.NewDeviceAlias").Title);
+        }
+
+        [Fact]
+        public void TheDefaultConfigurationLoadsWithoutADeviceAlias()
+        {
+            XmlConfigService defaults = new XmlConfigService(ArchiveType.Default, "");
+            Assert.Empty(defaults.Devices);
+            Assert.Equal(50, defaults.CommunicationSettings.SamplingRate);
+            Assert.Equal(3000, defaults.DeviceTemplate.CommunicationInfo.Adjustment.DeviceTimeout);
+            Assert.Equal(10, defaults.SymbolSettings.SymbolList.Rows.Count);
+            Assert.False(defaults.IsLocked());
+        }
+    }
+}
