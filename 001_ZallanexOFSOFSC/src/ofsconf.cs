@@ -205,6 +205,7 @@ namespace Zallanex.OFS.OFSC
             configService.ConfigChanged = false;
         }
         private static Mutex _Mutex;
+        private static FileStream _LockFile;
 
         private static bool IsFirstInstance()
         {
@@ -213,6 +214,17 @@ namespace Zallanex.OFS.OFSC
             // A zero timeout makes this return at once. It is true only if this thread now owns
             // the mutex.
             isFirst = _Mutex.WaitOne(TimeSpan.Zero, false);
+            // Under Mono a named mutex is seen by its own process only, so the first copy also
+            // locks a file that every process sees; the lock ends with the process.
+            _LockFile = new FileStream(Path.Combine(Path.GetTempPath(), "SingletonApp Mutext"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+            try
+            {
+                _LockFile.Lock(0, 1);
+            }
+            catch (IOException)
+            {
+                isFirst = false;
+            }
             return isFirst;
         }
 
