@@ -1155,6 +1155,9 @@ public class DeviceInfoGridManager
 				continue;
 			}
 			Binding binding = deviceInfoPropertyControl.DataBindings[0];
+			// Under Mono a binding taken off its control still writes the control's value into
+			// its old device on validation, so it is told never to write before it goes.
+			binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 			deviceInfoPropertyControl.DataBindings.Clear();
 			BindingMemberInfo bindingMemberInfo = binding.BindingMemberInfo;
 			if (bindingMemberInfo.BindingMember == "DeviceAddress")
@@ -1180,6 +1183,7 @@ public class DeviceInfoGridManager
 			foreach (Control deviceGenericInfoPropertyControl in _deviceGenericInfoPropertyControls)
 			{
 				Binding binding2 = deviceGenericInfoPropertyControl.DataBindings[0];
+				binding2.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 				deviceGenericInfoPropertyControl.DataBindings.Clear();
 				BindingMemberInfo bindingMemberInfo2 = binding2.BindingMemberInfo;
 				if (bindingMemberInfo2.BindingMember == "SymbolTablePath")
@@ -1204,6 +1208,7 @@ public class DeviceInfoGridManager
 			foreach (Control devicePushDataPropertyControl in _devicePushDataPropertyControls)
 			{
 				Binding binding3 = devicePushDataPropertyControl.DataBindings[0];
+				binding3.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 				devicePushDataPropertyControl.DataBindings.Clear();
 				devicePushDataPropertyControl.DataBindings.Add(binding3.PropertyName, _deviceInfoObj.CommunicationInfo.PushData, binding3.BindingMemberInfo.BindingMember);
 			}
@@ -1213,6 +1218,7 @@ public class DeviceInfoGridManager
 			foreach (Control deviceAdjustmentInfoProperrtyControl in _deviceAdjustmentInfoProperrtyControls)
 			{
 				Binding binding4 = deviceAdjustmentInfoProperrtyControl.DataBindings[0];
+				binding4.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 				deviceAdjustmentInfoProperrtyControl.DataBindings.Clear();
 				deviceAdjustmentInfoProperrtyControl.DataBindings.Add(binding4.PropertyName, _deviceInfoObj.CommunicationInfo.Adjustment, binding4.BindingMemberInfo.BindingMember);
 			}
@@ -1222,6 +1228,7 @@ public class DeviceInfoGridManager
 			foreach (Control deviceTimeStampedEventsPropertyControl in _deviceTimeStampedEventsPropertyControls)
 			{
 				Binding binding5 = deviceTimeStampedEventsPropertyControl.DataBindings[0];
+				binding5.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 				deviceTimeStampedEventsPropertyControl.DataBindings.Clear();
 				deviceTimeStampedEventsPropertyControl.DataBindings.Add(binding5.PropertyName, _deviceInfoObj.CommunicationInfo.TimeStamped, binding5.BindingMemberInfo.BindingMember);
 			}
@@ -1231,6 +1238,7 @@ public class DeviceInfoGridManager
 			foreach (Control deviceAddressPropertyControl in _deviceAddressPropertyControls)
 			{
 				Binding binding6 = deviceAddressPropertyControl.DataBindings[0];
+				binding6.DataSourceUpdateMode = DataSourceUpdateMode.Never;
 				deviceAddressPropertyControl.DataBindings.Clear();
 				deviceAddressPropertyControl.DataBindings.Add(binding6.PropertyName, _deviceInfoObj.CommunicationInfo.Driver, binding6.BindingMemberInfo.BindingMember);
 			}

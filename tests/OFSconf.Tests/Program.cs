@@ -1,5 +1,9 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
+using Zallanex.OFS.OFSC.Components;
 using Zallanex.OFS.OFSC.GUI;
 using Zallanex.OFS.OFSC.Services;
 using Zallanex.OFS.OFSC.Services.Configuration;
@@ -42,6 +46,9 @@ namespace OFSconf.Tests
         /// </summary>
         public static MainForm OpenMainForm()
         {
+            // Each window starts as in a new process: the device list selects the first alias it
+            // is told of once per process.
+            typeof(DeviceListView).GetField("check", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
             MainForm form = new MainForm();
             form.Show();
             Application.DoEvents();
@@ -57,7 +64,32 @@ namespace OFSconf.Tests
         {
             Config.ConfigChanged = false;
             form.Controls.Remove(Menus.MenuManager);
+            // The services and the menu items outlive the window too: the handlers the window
+            // and its controls hung on them go with it.
+            Unhook(Resources, typeof(ResResourceService), "cultureChanged", form);
+            Unhook(Config, typeof(MultiConfigService), "DataSourceChanged", form);
+            foreach (object item in Field<Hashtable>(Menus, "menus").Values)
+                if (item is CommandBarControl)
+                    Unhook(item, typeof(CommandBarControl), "Click", form);
             form.Dispose();
+        }
+
+        private static void Unhook(object owner, Type declaringType, string eventField, Control form)
+        {
+            FieldInfo field = declaringType.GetField(eventField, BindingFlags.NonPublic | BindingFlags.Instance);
+            Delegate handlers = (Delegate)field.GetValue(owner);
+            if (handlers == null)
+                return;
+            foreach (Delegate handler in handlers.GetInvocationList())
+                if (handler.Target == form || (handler.Target is Control && form.Contains((Control)handler.Target)))
+                    handlers = Delegate.Remove(handlers, handler);
+            field.SetValue(owner, handlers);
+        }
+
+        public static void Click(string menuItem)
+        {
+            ((CommandBarControl)Menus[menuItem]).PerformClick();
+            Application.DoEvents();
         }
 
         public static void Select(MainForm form, string nodeText)
@@ -73,6 +105,41 @@ namespace OFSconf.Tests
         public static Control ShownPage(MainForm form)
         {
             return Field<Panel>(form, "panel2").Controls[0];
+        }
+    }
+
+    /// <summary>
+    /// Answers every modal window that opens while it lives, as a click on one of its buttons
+    /// does, and keeps the text each one showed.
+    /// </summary>
+    public class DialogAnswer : IDisposable
+    {
+        public readonly List<string> Shown = new List<string>();
+        private readonly Timer timer = new Timer();
+
+        public DialogAnswer(DialogResult result)
+        {
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                List<Form> forms = new List<Form>();
+                foreach (Form form in Application.OpenForms)
+                    forms.Add(form);
+                foreach (Form form in forms)
+                    if (form.Modal)
+                    {
+                        // Mono's message box draws its text; it keeps it in this field.
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                        Shown.Add(text != null ? (string)text.GetValue(form) : form.Text);
+                        form.DialogResult = result;
+                    }
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
         }
     }
 }

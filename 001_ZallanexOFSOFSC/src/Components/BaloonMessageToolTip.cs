@@ -449,6 +449,22 @@ namespace Zallanex.OFS.OFSC.Components
             public event DeActivateEventHandler DeActivate;
             private const int WM_LBUTTONDOWN = 0x201;
 
+            /// <summary>
+            /// Mono's NativeWindow.DestroyHandle takes every window for a control's and throws on
+            /// this one; the window is then let go instead, so Show and Hide can run again.
+            /// </summary>
+            public override void DestroyHandle()
+            {
+                try
+                {
+                    base.DestroyHandle();
+                }
+                catch (InvalidCastException)
+                {
+                    ReleaseHandle();
+                }
+            }
+
 
             /// <summary>
             /// A left click raises DeActivate before default processing; any exception here is

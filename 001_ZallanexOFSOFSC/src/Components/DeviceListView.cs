@@ -247,9 +247,10 @@ namespace Zallanex.OFS.OFSC.Components
             Items.Add(newItem);
             ArrangeIcons();
             // Mode New makes AfterLabelEdit add the device to deviceList only once its name is
-            // accepted, and remove the item if the user gives up.
-            deviceMode = DeviceMode.New;
+            // accepted, and remove the item if the user gives up. It is set once BeginEdit has
+            // ended a rename still under way, so that rename is not taken for a new device.
             newItem.BeginEdit();
+            deviceMode = DeviceMode.New;
             ToolTipInfo ti = resService.GetToolTipInfo("Info.NewDeviceAlias");
             newItem.BeginEdit(); 
             ShowMessage(newItem, ti);
@@ -563,8 +564,8 @@ namespace Zallanex.OFS.OFSC.Components
 	        // its name is accepted.
 	        newItem.DeviceInfo.DeviceID = configService.AliasMaxID + 1;
             configService.AliasMaxID++;
-            deviceMode = DeviceMode.New;
             newItem.BeginEdit();
+            deviceMode = DeviceMode.New;
             ToolTipInfo ti = resService.GetToolTipInfo("Info.NewDeviceAlias");
             ShowMessage(newItem, ti);
 		}
