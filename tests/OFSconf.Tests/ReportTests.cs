@@ -10,14 +10,29 @@ namespace OFSconf.Tests
     public class ReportTests
     {
         [Fact]
-        public void TheReportRendersOntoPreviewPages()
+        public void TheReportOfTwoAliasesRendersOntoPreviewPages()
         {
-            ReportDocument document = new ReportDocument();
-            document.ReportMaker = new ReportMaker();
-            PreviewPrintController preview = new PreviewPrintController();
-            document.PrintController = preview;
-            document.Print();
-            Assert.NotEmpty(preview.GetPreviewPageInfo());
+            DeviceInfo press = DeviceGridTests.NewDevice("Press1", "MBT:192.168.1.10/U");
+            DeviceInfo pump = DeviceGridTests.NewDevice("Pump1", "MODBUS01:17/U");
+            Program.Config.Devices.Add(press);
+            Program.Config.Devices.Add(pump);
+            try
+            {
+                ReportDocument document = new ReportDocument();
+                ReportMaker maker = new ReportMaker();
+                document.ReportMaker = maker;
+                PreviewPrintController preview = new PreviewPrintController();
+                document.PrintController = preview;
+                document.Print();
+                Assert.NotEmpty(preview.GetPreviewPageInfo());
+                // What the maker laid out on the pages, as text.
+                Assert.Contains("Press1", maker.PrintToFile);
+                Assert.Contains("Pump1", maker.PrintToFile);
+            }
+            finally
+            {
+                Program.Config.Devices.Clear();
+            }
         }
 
         [Fact]
