@@ -117,7 +117,14 @@ namespace OFSconf.Tests
         public readonly List<string> Shown = new List<string>();
         private readonly Timer timer = new Timer();
 
-        public DialogAnswer(DialogResult result)
+        public DialogAnswer(DialogResult result) : this(delegate(Form form) { form.DialogResult = result; })
+        {
+        }
+
+        /// <summary>
+        /// Hands each modal window to the answer, which must close it.
+        /// </summary>
+        public DialogAnswer(Action<Form> answer)
         {
             timer.Interval = 50;
             timer.Tick += delegate
@@ -131,7 +138,7 @@ namespace OFSconf.Tests
                         // Mono's message box draws its text; it keeps it in this field.
                         FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                         Shown.Add(text != null ? (string)text.GetValue(form) : form.Text);
-                        form.DialogResult = result;
+                        answer(form);
                     }
             };
             timer.Start();
