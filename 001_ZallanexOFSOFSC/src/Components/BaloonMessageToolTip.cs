@@ -380,8 +380,19 @@ namespace Zallanex.OFS.OFSC.Components
         /// is deactivated before its window is destroyed, and the window is rebuilt from the
         /// current properties before tracking is turned on.
         /// </summary>
+        private ToolTip monoTip = new ToolTip();
+
         public void Show(bool disableParent)
         {
+            // Mono has no Win32 tooltip control to show the balloon, and a window disabled behind
+            // a balloon nobody sees stays disabled, so there such a balloon is a Windows Forms
+            // tooltip under the control, which leaves the window as it is and goes by itself.
+            if (disableParent && Type.GetType("Mono.Runtime") != null)
+            {
+                monoTip.ToolTipTitle = m_title;
+                monoTip.Show(m_text, m_parent, 0, m_parent.Height, 5000);
+                return;
+            }
             if (m_parent!=null)
             {
                 if (disableParent)
