@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Windows.Forms;
 using Xunit;
 using Zallanex.OFS.OFSC.Components;
@@ -22,21 +21,6 @@ namespace OFSconf.Tests
                 box.Text = text;
             Program.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
             Application.DoEvents();
-        }
-
-        /// <summary>
-        /// Types the text into the box and moves the focus away: the box validates, then hands
-        /// the value on unless it was refused. Returns whether it was refused.
-        /// </summary>
-        private static bool Enter(TextBox box, string text)
-        {
-            box.Text = text;
-            CancelEventArgs args = new CancelEventArgs();
-            Program.Call(box, "OnValidating", args);
-            if (!args.Cancel)
-                Program.Call(box, "OnValidated", System.EventArgs.Empty);
-            Application.DoEvents();
-            return args.Cancel;
         }
 
         private static void SelectOnly(ListView list, int index)
@@ -72,7 +56,7 @@ namespace OFSconf.Tests
 
                 SelectOnly(list, 0);
                 Assert.Same(Program.Config.Devices[0], page.deviceInfoGridManager.DeviceInfoObj);
-                Assert.False(Enter(page.deviceInfoGridManager.DeviceAddressValue.TextBox, "MBT:192.168.1.20/U"));
+                Assert.False(Program.Enter(page.deviceInfoGridManager.DeviceAddressValue.TextBox, "MBT:192.168.1.20/U"));
                 Assert.Equal("MBT:192.168.1.20/U", Program.Config.Devices[0].DeviceAddress);
                 Assert.Equal("MBT:192.168.1.20/U", list.Items[0].SubItems[1].Text);
 
@@ -89,7 +73,7 @@ namespace OFSconf.Tests
 
                 // The grid follows the selection: an edit goes to the selected alias alone.
                 SelectOnly(list, 1);
-                Assert.False(Enter(page.deviceInfoGridManager.DeviceAddressValue.TextBox, "MODBUS01:17/U"));
+                Assert.False(Program.Enter(page.deviceInfoGridManager.DeviceAddressValue.TextBox, "MODBUS01:17/U"));
                 Assert.Equal("MODBUS01:17/U", copy.DeviceAddress);
                 Assert.Equal("MBT:192.168.1.20/U", Program.Config.Devices[0].DeviceAddress);
 
@@ -140,14 +124,14 @@ namespace OFSconf.Tests
                 // The grid refuses the same name, and an address that breaks its driver's rule.
                 DeviceInfoGridManager grid = page.deviceInfoGridManager;
                 TextBox name = (TextBox)page.Controls.Find("DeviceGrid.DeviceName", true)[0];
-                Assert.True(Enter(name, "Pump1"));
+                Assert.True(Program.Enter(name, "Pump1"));
                 Assert.False(DeviceInfoGridValidator.ValidState);
                 Assert.Equal("Pump2", Program.Config.Devices[1].DeviceName);
-                Assert.False(Enter(name, "Pump3"));
+                Assert.False(Program.Enter(name, "Pump3"));
                 Assert.Equal("Pump3", list.Items[1].Text);
                 using (DialogAnswer answer = new DialogAnswer(DialogResult.OK))
                 {
-                    Assert.True(Enter(grid.DeviceAddressValue.TextBox, "MBT:192.168.300.1/U"));
+                    Assert.True(Program.Enter(grid.DeviceAddressValue.TextBox, "MBT:192.168.300.1/U"));
                     Assert.Contains("MBT:192.168.300.1/U", answer.Shown[0]);
                 }
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using Zallanex.OFS.OFSC.Components;
@@ -65,23 +66,23 @@ namespace OFSconf.Tests
             Config.ConfigChanged = false;
             form.Controls.Remove(Menus.MenuManager);
             // The services and the menu items outlive the window too: the handlers the window
-            // and its controls hung on them go with it.
-            Unhook(Resources, typeof(ResResourceService), "cultureChanged", form);
-            Unhook(Config, typeof(MultiConfigService), "DataSourceChanged", form);
+            // and its pages hung on them go with it (only one window is open at a time).
+            Unhook(Resources, typeof(ResResourceService), "cultureChanged");
+            Unhook(Config, typeof(MultiConfigService), "DataSourceChanged");
             foreach (object item in Field<Hashtable>(Menus, "menus").Values)
                 if (item is CommandBarControl)
-                    Unhook(item, typeof(CommandBarControl), "Click", form);
+                    Unhook(item, typeof(CommandBarControl), "Click");
             form.Dispose();
         }
 
-        private static void Unhook(object owner, Type declaringType, string eventField, Control form)
+        private static void Unhook(object owner, Type declaringType, string eventField)
         {
             FieldInfo field = declaringType.GetField(eventField, BindingFlags.NonPublic | BindingFlags.Instance);
             Delegate handlers = (Delegate)field.GetValue(owner);
             if (handlers == null)
                 return;
             foreach (Delegate handler in handlers.GetInvocationList())
-                if (handler.Target == form || (handler.Target is Control && form.Contains((Control)handler.Target)))
+                if (handler.Target is Control)
                     handlers = Delegate.Remove(handlers, handler);
             field.SetValue(owner, handlers);
         }
@@ -90,6 +91,26 @@ namespace OFSconf.Tests
         {
             ((CommandBarControl)Menus[menuItem]).PerformClick();
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Types the text into the box and moves the focus away: the box validates, then hands
+        /// the value on unless it was refused. Returns whether it was refused.
+        /// </summary>
+        public static bool Enter(Control box, string text)
+        {
+            box.Text = text;
+            return Leave(box);
+        }
+
+        public static bool Leave(Control control)
+        {
+            CancelEventArgs args = new CancelEventArgs();
+            Call(control, "OnValidating", args);
+            if (!args.Cancel)
+                Call(control, "OnValidated", EventArgs.Empty);
+            Application.DoEvents();
+            return args.Cancel;
         }
 
         public static void Select(MainForm form, string nodeText)

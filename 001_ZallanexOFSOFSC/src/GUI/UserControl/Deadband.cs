@@ -226,7 +226,9 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 			if (!this.dataGridAnalog.ValidateGridInfo(false))
 				return;
 			// AllowNew is opened only for this insert and closed again below, so users cannot add
-			// rows through the grid itself.
+			// rows through the grid itself. Mono moves the current cell on each of these list
+			// changes; the moves are not the user's, so they start no validation.
+			this.dataGridAnalog.validating = true;
 			dv.AllowNew=true;
 			// Pending edits are committed before the new row is added.
 			dv.Table.AcceptChanges();
@@ -243,6 +245,7 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 				renumberRow[0] = count++;
 			}
 			dv.AllowNew = false;
+			this.dataGridAnalog.validating = false;
 			// count now equals the row total, so count - 1 focuses column 1 of the new row.
 			this.dataGridAnalog.SetCellActive(count - 1, 1);
 			this.configService.ConfigChanged = true;

@@ -457,6 +457,9 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 		/// </summary>
 		private void checkBoxDebugLog_CheckedChanged(object sender, System.EventArgs e)
 		{
+			// The path box's Visible is bound to this setting, and Mono reads the setting into the
+			// box when the box is first made, so the setting follows the tick first.
+			configService.DiagnosticSettings.EnableDiagnosticLog = ((CheckBox)sender).Checked;
 			if(((CheckBox)sender).Checked)
 			{
 				txtDiagLogPath.Visible = true;
@@ -480,6 +483,7 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 		}
 		private void checkBoxNetworkLog_CheckedChanged(object sender, System.EventArgs e)
 		{
+			configService.DiagnosticSettings.EnableNetworkLog = ((CheckBox)sender).Checked;
 			if(((CheckBox)sender).Checked)
 			{
 				txtNetworkLogPath.Visible = true;
