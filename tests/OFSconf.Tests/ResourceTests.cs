@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Xunit;
 using Zallanex.OFS.OFSC.Core.Enums;
+using Zallanex.OFS.OFSC.GUI;
 using Zallanex.OFS.OFSC.Services.Configuration;
 
 namespace OFSconf.Tests
@@ -38,6 +40,40 @@ namespace OFSconf.Tests
             Assert.Equal(3000, defaults.DeviceTemplate.CommunicationInfo.Adjustment.DeviceTimeout);
             Assert.Equal(10, defaults.SymbolSettings.SymbolList.Rows.Count);
             Assert.False(defaults.IsLocked());
+        }
+
+        [Fact]
+        public void EveryPageNamesItsLabelsAndChoices()
+        {
+            MainForm form = Program.OpenMainForm();
+            try
+            {
+                TreeView tree = Program.Field<TreeView>(form, "treeViewOptions");
+                foreach (TreeNode root in tree.Nodes)
+                    foreach (TreeNode node in root.Nodes)
+                    {
+                        Program.Select(form, node.Text);
+                        AssertNamed(Program.ShownPage(form));
+                    }
+            }
+            finally
+            {
+                Program.CloseMainForm(form);
+            }
+        }
+
+        /// <summary>
+        /// The pages give these controls their text from the string table by name.
+        /// </summary>
+        private static void AssertNamed(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                AssertNamed(child);
+                Type type = child.GetType();
+                if (child.Name != string.Empty && (type == typeof(Label) || type == typeof(RadioButton) || type == typeof(CheckBox) || type == typeof(GroupBox)))
+                    Assert.True(child.Text != string.Empty, child.Name);
+            }
         }
     }
 }
