@@ -1098,7 +1098,9 @@ namespace Zallanex.OFS.OFSC.Core
                     { }
                 }
 
-                currAssembly = Assembly.LoadFile(fileName);
+                // The copy is loaded from memory: Mono does not lock a loaded file, and a copy
+                // written over one already loaded would change it under the running code.
+                currAssembly = Assembly.Load(File.ReadAllBytes(fileName));
                 // This name must match the resource name that StoreXmlAsAssembly embeds.
                 System.IO.Stream docStream = currAssembly.GetManifestResourceStream("DeviceConfig.xml");
                 xDoc.Load(docStream);
