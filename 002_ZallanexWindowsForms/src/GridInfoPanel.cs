@@ -226,9 +226,15 @@ namespace Zallanex.Windows.Forms
 				return;
 			this.SuspendLayout();
 
-			// Clearing first drops hidden rows from the panel. Their cells stay in _gridInfoCells
-			// and are not disposed.
-			Controls.Clear();
+			// Hidden rows are dropped from the panel first. Their cells stay in _gridInfoCells and
+			// are not disposed. Rows still shown stay on: under Mono a row taken off loses the
+			// panel's note of the field being typed in, which then is not validated on leaving.
+			ArrayList shownCells = new ArrayList();
+			foreach( Cell cell in cellCollection )
+				shownCells.Add( _gridInfoCells[cell.Index] );
+			foreach( Control row in new ArrayList( Controls ) )
+				if( !shownCells.Contains( row ) )
+					Controls.Remove( row );
 
 			int cellHeight     = 28;
 			int availableIndex = 0;

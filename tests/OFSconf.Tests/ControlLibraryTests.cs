@@ -36,6 +36,12 @@ namespace OFSconf.Tests
             Assert.Equal(28, grid._gidInfoPnl.GetGridInfoCell(4).Top);
             Assert.False(grid._gidInfoPnl.Controls.Contains(grid._gidInfoPnl.GetGridInfoCell(2)));
             Assert.True(grid._gridInfoValuePnl.Controls.Contains(grid._gridInfoValuePnl.GetGridInfoValueCell(4)));
+
+            // A row shown before and after stays on the panel, so the panel keeps it as the row
+            // being edited.
+            grid._gridInfoValuePnl.ActiveControl = grid._gridInfoValuePnl.GetGridInfoValueCell(4);
+            grid.ReArrangeControls(cells);
+            Assert.Same(grid._gridInfoValuePnl.GetGridInfoValueCell(4), grid._gridInfoValuePnl.ActiveControl);
         }
 
         [Fact]
