@@ -333,9 +333,11 @@ namespace Zallanex.OFS.OFSC.Core
                 fs.Close();
                 rdr.Close();
             }
-            // A file without /Configuration/Miscellaneous makes the next line throw a
-            // NullReferenceException.
+            // A file without /Configuration/Miscellaneous has no version; loading it as an
+            // archive then tells the user it is none.
             XmlElement dbElems = (XmlElement)xDoc.SelectSingleNode("/Configuration/Miscellaneous");
+            if (dbElems == null)
+                return;
             XmlNodeList xNodes = dbElems.SelectNodes("add");
             foreach (XmlElement xElem in xNodes)
             {

@@ -1454,6 +1454,8 @@ namespace Zallanex.OFS.OFSC.GUI
 				configXmlReader.Close();
 			}
 			XmlElement xmlname = (XmlElement)xmlmanager.SelectSingleNode("/Configuration/Miscellaneous");
+			if (xmlname == null)
+				return VersionNo;
 			XmlNodeList xmlnamenodes = xmlname.SelectNodes("add");
 
 			foreach (XmlElement xmlnodes in xmlnamenodes)
@@ -1496,8 +1498,10 @@ namespace Zallanex.OFS.OFSC.GUI
 			string xPath = "/Configuration/DeviceAliases/DeviceAlias";
 
 			XmlNodeList nodes = xmlmanager.SelectNodes(xPath);
-			// The archive must contain at least one DeviceAlias, because only the first one is
-			// read.
+			// Only the first DeviceAlias is read; a file without one does not use the data
+			// dictionary.
+			if (nodes.Count == 0)
+				return UsingDataDic;
 			XmlElement xmlname = (XmlElement)nodes[0].SelectSingleNode("Properties/General");
 			XmlNodeList xmlnamenodes = xmlname.SelectNodes("add");
 
@@ -1624,7 +1628,9 @@ namespace Zallanex.OFS.OFSC.GUI
 					usingDataDicOfArchive = UsingDataDicOfArchiveFile(loadFileName);
 
 					// A version 333 archive that uses the data dictionary loads with openArchive
-					// false. Every other archive loads with it true.
+					// false. Every other archive loads with it true. With no alias shown yet there
+					// is no grid to tell.
+					if (devices1.deviceInfoGridManager != null)
 					if (versionNumber == 333 && usingDataDicOfArchive != false)
 					{
 						devices1.deviceInfoGridManager.openArchive = false;

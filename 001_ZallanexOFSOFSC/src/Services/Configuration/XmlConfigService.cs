@@ -60,7 +60,13 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
 			if (archiveType == ArchiveType.Custom)
 			{
 				ValidateXML objXML = new ValidateXML();
-				objXML.validateXMLFile(fileName);  
+				// A file that fails the archive rules is not read; LoadArchive then keeps the
+				// configuration shown.
+				if (!objXML.validateXMLFile(fileName))
+				{
+					XMLFileCorrupted = true;
+					return;
+				}
 				this.LoadFromXML(fileName);
 			}
 			else

@@ -1,0 +1,88 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using Zallanex.OFS.OFSC.GUI;
+
+namespace OFSconf.Tests
+{
+    [Collection("Program")]
+    public class ArchiveTests
+    {
+        /// <summary>
+        /// Answers the file dialog with the path, as typing it and pressing Save or Open does, and
+        /// a message with OK; the progress window closes by itself.
+        /// </summary>
+        private static DialogAnswer FileDialogAnswer(string path)
+        {
+            return new DialogAnswer(delegate(Form dialog)
+            {
+                if (dialog.GetType().Name == "MessageBoxForm")
+                    dialog.DialogResult = DialogResult.OK;
+                if (dialog.GetType().Name != "DialogForm")
+                    return;
+                foreach (Control control in dialog.Controls)
+                    if (control is ComboBox && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
+                        control.Text = path;
+                foreach (Control control in dialog.Controls)
+                    if (control is Button && (control.Text == "Save" || control.Text == "Open"))
+                        ((Button)control).PerformClick();
+            });
+        }
+
+        [Fact]
+        public void AnArchiveSavedAsIsOpenedBackWithItsAliasesAndSettings()
+        {
+            string archive = Path.Combine(Path.GetTempPath(), "OFSconf archive test");
+            int samplingRate = Program.Config.CommunicationSettings.SamplingRate;
+            MainForm form = Program.OpenMainForm();
+            try
+            {
+                Program.Config.Devices.Add(DeviceGridTests.NewDevice("Press1", "MBT:192.168.1.10/U"));
+                Program.Config.Devices.Add(DeviceGridTests.NewDevice("Pump1", "MODBUS01:17/U"));
+                Program.Config.CommunicationSettings.SamplingRate = 120;
+                using (FileDialogAnswer(archive))
+                    Program.Click("SaveArchiveAs");
+                // A name without .xml gets it.
+                Assert.True(File.Exists(archive + ".xml"));
+
+                Program.Config.Devices.Clear();
+                Program.Config.CommunicationSettings.SamplingRate = samplingRate;
+                Program.Config.ConfigChanged = false;
+                using (FileDialogAnswer(archive + ".xml"))
+                    Program.Click("OpenArchive");
+                Assert.Equal(new[] { "Press1", "Pump1" }, new[] { Program.Config.Devices[0].DeviceName, Program.Config.Devices[1].DeviceName });
+                Assert.Equal(120, Program.Config.CommunicationSettings.SamplingRate);
+                ListView list = Program.Field<Zallanex.OFS.OFSC.GUI.UserControl.Devices>(form, "devices1").listViewDevices;
+                Assert.Equal("MODBUS01:17/U", list.Items[1].SubItems[1].Text);
+            }
+            finally
+            {
+                File.Delete(archive + ".xml");
+                Program.Config.Devices.Clear();
+                Program.Config.CommunicationSettings.SamplingRate = samplingRate;
+                Program.CloseMainForm(form);
+            }
+        }
+
+        [Fact]
+        public void AFileThatIsNoArchiveIsRefusedAndTheConfigurationKept()
+        {
+            string notes = Path.Combine(Path.GetTempPath(), "OFSconf notes.xml");
+            File.WriteAllText(notes, "<notes><note>hello</note></notes>");
+            MainForm form = Program.OpenMainForm();
+            try
+            {
+                Program.Config.Devices.Add(DeviceGridTests.NewDevice("Press1", "MBT:192.168.1.10/U"));
+                using (FileDialogAnswer(notes))
+                    Program.Click("OpenArchive");
+                Assert.Equal("Press1", Program.Config.Devices[0].DeviceName);
+            }
+            finally
+            {
+                File.Delete(notes);
+                Program.Config.Devices.Clear();
+                Program.CloseMainForm(form);
+            }
+        }
+    }
+}
