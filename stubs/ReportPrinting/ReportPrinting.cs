@@ -152,7 +152,7 @@ namespace ReportPrinting
         {
             using (Font font = style.CreateFont())
             {
-                float height = Math.Max(font.GetHeight(g), g.MeasureString(text, font, (int)Math.Max(1, width - MarginLeft * 100)).Height);
+                float height = Math.Max(font.GetHeight(g), g.MeasureString(text, font).Height);
                 return Math.Max(height, Height * 100) + MarginTop * 100;
             }
         }
@@ -163,11 +163,14 @@ namespace ReportPrinting
             if (style.BackgroundBrush != null)
                 g.FillRectangle(style.BackgroundBrush, inner);
             using (Font font = style.CreateFont())
-            using (StringFormat format = new StringFormat())
             {
-                format.Alignment = (StringAlignment)HorizontalAlignment;
-                format.LineAlignment = (StringAlignment)VerticalAlignment;
-                g.DrawString(text.Replace("%p", document.PageNumber.ToString()), font, Brushes.Black, inner, format);
+                // The text is drawn at a point placed by its alignment: Mono's printing leaves out
+                // text drawn into a rectangle.
+                string shown = text.Replace("%p", document.PageNumber.ToString());
+                SizeF size = g.MeasureString(shown, font);
+                float x = inner.X + (inner.Width - size.Width) * (int)HorizontalAlignment / 2f;
+                float y = inner.Y + (inner.Height - size.Height) * (int)VerticalAlignment / 2f;
+                g.DrawString(shown, font, Brushes.Black, x, y);
             }
         }
     }

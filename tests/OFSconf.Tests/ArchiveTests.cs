@@ -8,27 +8,6 @@ namespace OFSconf.Tests
     [Collection("Program")]
     public class ArchiveTests
     {
-        /// <summary>
-        /// Answers the file dialog with the path, as typing it and pressing Save or Open does, and
-        /// a message with OK; the progress window closes by itself.
-        /// </summary>
-        private static DialogAnswer FileDialogAnswer(string path)
-        {
-            return new DialogAnswer(delegate(Form dialog)
-            {
-                if (dialog.GetType().Name == "MessageBoxForm")
-                    dialog.DialogResult = DialogResult.OK;
-                if (dialog.GetType().Name != "DialogForm")
-                    return;
-                foreach (Control control in dialog.Controls)
-                    if (control is ComboBox && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
-                        control.Text = path;
-                foreach (Control control in dialog.Controls)
-                    if (control is Button && (control.Text == "Save" || control.Text == "Open"))
-                        ((Button)control).PerformClick();
-            });
-        }
-
         [Fact]
         public void AnArchiveSavedAsIsOpenedBackWithItsAliasesAndSettings()
         {
@@ -40,7 +19,7 @@ namespace OFSconf.Tests
                 Program.Config.Devices.Add(DeviceGridTests.NewDevice("Press1", "MBT:192.168.1.10/U"));
                 Program.Config.Devices.Add(DeviceGridTests.NewDevice("Pump1", "MODBUS01:17/U"));
                 Program.Config.CommunicationSettings.SamplingRate = 120;
-                using (FileDialogAnswer(archive))
+                using (Program.FileDialogAnswer(archive))
                     Program.Click("SaveArchiveAs");
                 // A name without .xml gets it.
                 Assert.True(File.Exists(archive + ".xml"));
@@ -48,7 +27,7 @@ namespace OFSconf.Tests
                 Program.Config.Devices.Clear();
                 Program.Config.CommunicationSettings.SamplingRate = samplingRate;
                 Program.Config.ConfigChanged = false;
-                using (FileDialogAnswer(archive + ".xml"))
+                using (Program.FileDialogAnswer(archive + ".xml"))
                     Program.Click("OpenArchive");
                 Assert.Equal(new[] { "Press1", "Pump1" }, new[] { Program.Config.Devices[0].DeviceName, Program.Config.Devices[1].DeviceName });
                 Assert.Equal(120, Program.Config.CommunicationSettings.SamplingRate);
@@ -73,7 +52,7 @@ namespace OFSconf.Tests
             try
             {
                 Program.Config.Devices.Add(DeviceGridTests.NewDevice("Press1", "MBT:192.168.1.10/U"));
-                using (FileDialogAnswer(notes))
+                using (Program.FileDialogAnswer(notes))
                     Program.Click("OpenArchive");
                 Assert.Equal("Press1", Program.Config.Devices[0].DeviceName);
             }

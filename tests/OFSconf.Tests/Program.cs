@@ -113,6 +113,27 @@ namespace OFSconf.Tests
             return args.Cancel;
         }
 
+        /// <summary>
+        /// Answers the file dialog with the path, as typing it and pressing Save or Open does, and
+        /// a message with OK; the progress window closes by itself.
+        /// </summary>
+        public static DialogAnswer FileDialogAnswer(string path)
+        {
+            return new DialogAnswer(delegate(Form dialog)
+            {
+                if (dialog.GetType().Name == "MessageBoxForm")
+                    dialog.DialogResult = DialogResult.OK;
+                if (dialog.GetType().Name != "DialogForm")
+                    return;
+                foreach (Control control in dialog.Controls)
+                    if (control is ComboBox && ((ComboBox)control).DropDownStyle == ComboBoxStyle.DropDown)
+                        control.Text = path;
+                foreach (Control control in dialog.Controls)
+                    if (control is Button && (control.Text == "Save" || control.Text == "Open"))
+                        ((Button)control).PerformClick();
+            });
+        }
+
         public static void Select(MainForm form, string nodeText)
         {
             TreeView tree = Field<TreeView>(form, "treeViewOptions");

@@ -1,7 +1,9 @@
 using System.Drawing.Printing;
+using System.IO;
 using Xunit;
 using ReportPrinting;
 using Zallanex.OFS.OFSC.Core;
+using Zallanex.OFS.OFSC.GUI;
 using Zallanex.OFS.OFSC.Services.Print;
 
 namespace OFSconf.Tests
@@ -36,21 +38,33 @@ namespace OFSconf.Tests
         }
 
         [Fact]
-        public void TheTextCopyListsEachAliasWithItsAddress()
+        public void PrintToFileWritesBothAliasesWithTheirDriverRowsAndEverySettingsGroup()
         {
-            DeviceInfo device = DeviceGridTests.NewDevice("Press1", "MBT:192.168.1.10/U");
-            Program.Config.Devices.Add(device);
+            string report = Path.Combine(Path.GetTempPath(), "OFSconf report.txt");
+            MainForm form = Program.OpenMainForm();
             try
             {
-                ReportMaker maker = new ReportMaker();
-                maker.MakeDocumentFile(new ReportDocument());
-                Assert.Contains("Press1", maker.PrintToFile);
-                Assert.Contains("MBT:192.168.1.10/U", maker.PrintToFile);
-                Assert.Contains(Program.Resources.GetString("Display.Numberofaliases") + " 1", maker.PrintToFile);
+                Program.Config.Devices.Add(DeviceGridTests.NewDevice("Press1", "MBT:192.168.1.10/U"));
+                Program.Config.Devices.Add(DeviceGridTests.NewDevice("Pump1", "MODBUS01:17/U"));
+                using (Program.FileDialogAnswer(report))
+                    Program.Click("PrintToFile");
+
+                string text = File.ReadAllText(report);
+                Assert.StartsWith("OFS Configuration tool v3.40", text);
+                Assert.EndsWith("Copyright (c) 2006-2012 Zallanex Electric Industries SAS", text);
+                string press = text.Substring(text.IndexOf("Press1"), text.IndexOf("Pump1") - text.IndexOf("Press1"));
+                string pump = text.Substring(text.IndexOf("Pump1"));
+                Assert.Contains(Program.Resources.GetString("Printing.TCPIPAddress") + "  =  192.168.1.10", press);
+                Assert.Contains(Program.Resources.GetString("Printing.DriverName") + "  =  ModbusSerial", pump);
+                Assert.DoesNotContain(Program.Resources.GetString("Printing.TCPIPAddress"), pump.Substring(0, pump.IndexOf(Program.Resources.GetString("Display.DefaultDeviceProperties"))));
+                foreach (string group in new[] { "Display.DefaultDeviceProperties", "MainForm.treeViewOptions.DevicesWithoutAlias", "MainForm.treeViewOptions.Deadband", "Printing.Diagnostic" })
+                    Assert.Contains(Program.Resources.GetString(group), pump);
             }
             finally
             {
-                Program.Config.Devices.Remove(device);
+                File.Delete(report);
+                Program.Config.Devices.Clear();
+                Program.CloseMainForm(form);
             }
         }
     }
