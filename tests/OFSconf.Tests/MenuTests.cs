@@ -48,12 +48,13 @@ namespace OFSconf.Tests
         {
             CommandBarButton rename = Program.Menus["Rename"];
             CommandBarMenu edit = Program.Menus.GetMenu("Edit");
-            bool editEnabled = edit.IsEnabled;
+            bool editEnabled = edit.IsEnabled, renameEnabled = rename.IsEnabled;
             int clicks = 0;
             EventHandler handler = delegate { clicks++; };
             rename.Click += handler;
             MainForm form = Program.OpenMainForm();
             edit.IsEnabled = true;
+            rename.IsEnabled = true;
             try
             {
                 Message key = Message.Create(IntPtr.Zero, 0x100, (IntPtr)(int)Keys.F2, IntPtr.Zero);
@@ -65,6 +66,7 @@ namespace OFSconf.Tests
             finally
             {
                 edit.IsEnabled = editEnabled;
+                rename.IsEnabled = renameEnabled;
                 rename.Click -= handler;
                 Program.CloseMainForm(form);
             }

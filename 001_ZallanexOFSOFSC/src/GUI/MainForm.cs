@@ -2244,6 +2244,9 @@ namespace Zallanex.OFS.OFSC.GUI
 							((CommandBarItem) this.mService["LargeIcons"]).IsEnabled = true;
 							((CommandBarItem) this.mService["SmallIcons"]).IsEnabled = true;
 						}
+						// A locked configuration keeps its edit commands off on this page too.
+						if (Zallanex.Windows.Forms.Locked.IsLocked)
+							LockApplication();
 					}
 				}	
 				this.treeViewOptions.Focus();

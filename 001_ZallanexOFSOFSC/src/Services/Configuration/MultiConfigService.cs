@@ -243,9 +243,6 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
                     ResetSyncData();
                 }
                 #endregion
-                // Every successful path returns here, so the lock check below runs only after an
-                // exception during start-up.
-                return;
             }
             catch (Exception e)
             {
