@@ -1078,31 +1078,11 @@ namespace Zallanex.OFS.OFSC.Core
         {
             XmlDocument xDoc = new XmlDocument();
             Assembly currAssembly = null;
-            string fileName = string.Empty;
             try
             {
-                // Assembly.LoadFile keeps the loaded file locked for the life of the process, so a
-                // copy is loaded and DeviceConfig.dll stays replaceable. Up to five copy names are
-                // tried because earlier copies may still be locked; for example, i = 2 gives
-                // "TempConfig22.dll".
-                for (int i = 0; i < 5; i++)
-                {
-                    try
-                    {
-                        DirectoryInfo dInfo = new DirectoryInfo(Utils.GetCommonAppDataPath() + "Temp");
-                        dInfo.Create();
-
-                        fileName = Utils.GetCommonAppDataPath() + "Temp" + Path.DirectorySeparatorChar + "TempConfig"+i.ToString()+i.ToString()+".dll";
-                        File.Copy(assemblyPath, fileName, true);
-                        break;
-                    }
-                    catch
-                    { }
-                }
-
-                // The copy is loaded from memory: Mono does not lock a loaded file, and a copy
-                // written over one already loaded would change it under the running code.
-                currAssembly = Assembly.Load(File.ReadAllBytes(fileName));
+                // The assembly is loaded from its bytes, so DeviceConfig.dll is neither locked nor
+                // mapped by this process and stays replaceable while the program runs.
+                currAssembly = Assembly.Load(File.ReadAllBytes(assemblyPath));
                 // This name must match the resource name that StoreXmlAsAssembly embeds.
                 System.IO.Stream docStream = currAssembly.GetManifestResourceStream("DeviceConfig.xml");
                 xDoc.Load(docStream);
