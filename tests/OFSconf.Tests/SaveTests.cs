@@ -40,9 +40,14 @@ namespace OFSconf.Tests
             {
                 Program.Config.Devices.Add(DeviceGridTests.NewDevice("Press1", "MBT:192.168.1.10/U"));
                 Program.Config.Devices.Add(DeviceGridTests.NewDevice("Pump1", "MODBUS01:17/U"));
-                Program.Config.CommunicationSettings.SamplingRate = 120;
+                // The rate is typed into its box and the box keeps the focus when Save is clicked.
+                Program.Select(form, "Communication");
+                Control box = Program.ShownPage(form).Controls.Find("txtSamplingRate", true)[0];
+                box.Focus();
+                box.Text = "120";
                 Program.Click("SaveConfig");
 
+                Assert.True(form.Enabled);
                 XmlConfigService next = new XmlConfigService(ArchiveType.Default, "");
                 Assert.Equal(new[] { "Press1", "Pump1" }, new[] { next.Devices[0].DeviceName, next.Devices[1].DeviceName });
                 Assert.Equal("MODBUS01:17/U", next.Devices[1].DeviceAddress);

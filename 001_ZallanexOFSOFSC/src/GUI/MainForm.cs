@@ -1096,9 +1096,8 @@ namespace Zallanex.OFS.OFSC.GUI
 			{
 				MethodInvoker updateChangesInvoker = new MethodInvoker(this.SaveData);
 				// SaveData runs on a thread-pool thread while the modal progress dialog below
-				// blocks this handler. SaveData hides the dialog through SetControlPropertyValue,
-				// which marshals to the UI thread. So ShowDialog returns only after the save has
-				// finished, and the lines after it see the saved state.
+				// blocks this handler. SaveData closes the dialog on the UI thread. So ShowDialog
+				// returns only after the save has finished, and the lines after it see the saved state.
 				updateChangesInvoker.BeginInvoke(null, null);
 
 				// This must come after BeginInvoke. If it came before, the modal loop would block
@@ -1279,9 +1278,9 @@ namespace Zallanex.OFS.OFSC.GUI
 		{
 			configService.SaveConfiguration();
 			configService.ConfigChanged = false;
-			// The property name is matched case-insensitively, so "visible" sets Visible. This
-			// call also releases the modal ShowDialog in SaveConfiguration.
-			SetControlPropertyValue(pDialog, "visible", false);
+			// Closing the dialog releases the modal ShowDialog in SaveConfiguration and enables
+			// the main window again; under Mono a dialog that is only hidden leaves it disabled.
+			pDialog.Invoke(new MethodInvoker(pDialog.Close));
 
 			if (this.InvokeRequired)
 			{
@@ -1772,6 +1771,18 @@ namespace Zallanex.OFS.OFSC.GUI
 			// The checks run in order, and the first failure wins. The state flags of the custom,
 			// device grid and default grid validators are static and shared.
 			this.Validate();
+			// Mono leaves Validate empty: there the focused control and the controls holding it
+			// are validated here, with Mono's own step for a control that loses the focus.
+			if (Type.GetType("Mono.Runtime") != null)
+			{
+				Control focused = this.ActiveControl;
+				while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+					focused = ((ContainerControl)focused).ActiveControl;
+				MethodInfo validateControl = typeof(ContainerControl).GetMethod("ValidateControl", BindingFlags.NonPublic | BindingFlags.Instance);
+				for (; focused != null && focused != this; focused = focused.Parent)
+					if (focused.CausesValidation && !(bool)validateControl.Invoke(this, new object[] { focused }))
+						break;
+			}
 
             if (!Zallanex.OFS.OFSC.Core.CustomValidator.ValidState)
             {
