@@ -170,7 +170,14 @@ namespace ReportPrinting
                 SizeF size = g.MeasureString(shown, font);
                 float x = inner.X + (inner.Width - size.Width) * (int)HorizontalAlignment / 2f;
                 float y = inner.Y + (inner.Height - size.Height) * (int)VerticalAlignment / 2f;
+                // Mono's printer graphics place and size text in points, all else in hundredths of
+                // an inch: there the text is drawn scaled by 72/100.
+                bool inPoints = Type.GetType("Mono.Runtime") != null && !document.PrintController.IsPreview;
+                if (inPoints)
+                    g.ScaleTransform(0.72f, 0.72f);
                 g.DrawString(shown, font, Brushes.Black, x, y);
+                if (inPoints)
+                    g.ResetTransform();
             }
         }
     }

@@ -1,5 +1,9 @@
+using System;
+using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using ReportPrinting;
 using Zallanex.OFS.OFSC.Core;
@@ -34,6 +38,74 @@ namespace OFSconf.Tests
             finally
             {
                 Program.Config.Devices.Clear();
+            }
+        }
+
+        /// <summary>
+        /// CI makes CUPS' PDF printer the default; it writes the printed pages into ~/PDF, and
+        /// pdftotext reads back the text that lies on them.
+        /// </summary>
+        private static string Printed(Action print)
+        {
+            DirectoryInfo folder = new DirectoryInfo(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF"));
+            DateTime start = DateTime.Now.AddSeconds(-1);
+            print();
+            FileInfo pdf = null;
+            for (int wait = 0; wait < 60 && (pdf == null || pdf.Length == 0); wait++)
+            {
+                Thread.Sleep(500);
+                folder.Refresh();
+                if (folder.Exists)
+                    foreach (FileInfo file in folder.GetFiles("*.pdf"))
+                        if (file.LastWriteTime > start)
+                            pdf = file;
+            }
+            Assert.NotNull(pdf);
+            Thread.Sleep(1000);
+            Process pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf.FullName + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = pdftotext.StandardOutput.ReadToEnd();
+            pdftotext.WaitForExit();
+            pdf.Delete();
+            return text;
+        }
+
+        [Fact]
+        public void PrintToPrinterAndThePreviewsPrintButtonPutTheValuesOnThePrintedPages()
+        {
+            MainForm form = Program.OpenMainForm();
+            try
+            {
+                Program.Config.Devices.Add(DeviceGridTests.NewDevice("Press1", "MBT:192.168.1.10/U"));
+                Program.Config.Devices.Add(DeviceGridTests.NewDevice("Pump1", "MODBUS01:17/U"));
+                string printed = Printed(delegate
+                {
+                    using (new DialogAnswer(DialogResult.OK))
+                        Program.Click("PrintToPrinter");
+                });
+                string fromPreview = Printed(delegate
+                {
+                    using (new DialogAnswer(delegate(Form dialog)
+                    {
+                        if (!(dialog is PrintPreviewDialog))
+                            return;
+                        foreach (Control control in dialog.Controls)
+                            if (control is ToolBar)
+                                Program.Call(control, "OnButtonClick", new ToolBarButtonClickEventArgs(((ToolBar)control).Buttons[0]));
+                        dialog.Close();
+                    }))
+                        Program.Click("PrintPreview");
+                });
+
+                foreach (string value in new[] { "Press1", "192.168.1.10", "TCP_IP_Direct", "Pump1", "MODBUS01:17/U", "ModbusSerial", "Page 1" })
+                {
+                    Assert.Contains(value, printed);
+                    Assert.Contains(value, fromPreview);
+                }
+            }
+            finally
+            {
+                Program.Config.Devices.Clear();
+                Program.CloseMainForm(form);
             }
         }
 

@@ -31,6 +31,19 @@ namespace Zallanex.OFS.OFSC.Services.Print
 			this.printPreviewDialog.Height = 200;
 			this.printPreviewDialog.SetDesktopBounds(0,0,200,200);
 			this.printPreviewDialog.WindowState = FormWindowState.Maximized;
+			// Mono's preview window leaves its print button without effect and keeps the preview
+			// as the document's print controller: there the button prints on the printer here.
+			if (Type.GetType("Mono.Runtime") != null)
+				foreach (Control control in this.printPreviewDialog.Controls)
+					if (control is ToolBar)
+						((ToolBar)control).ButtonClick += delegate(object sender, ToolBarButtonClickEventArgs e)
+						{
+							if (e.Button == ((ToolBar)sender).Buttons[0])
+							{
+								this.document.PrintController = new StandardPrintController();
+								this.document.Print();
+							}
+						};
             // The resource service must already be registered with ServiceManager when a
             // PrintManager is built, because it is looked up only once, here.
             this.resService = (Zallanex.OFS.OFSC.Services.Resource.IResourceService)Zallanex.OFS.OFSC.Services.ServiceManager.Services.GetService(typeof(Zallanex.OFS.OFSC.Services.Resource.IResourceService));
