@@ -63,7 +63,8 @@ namespace OFSconf.Tests
         }
 
         /// <summary>
-        /// The pages give these controls their text from the string table by name.
+        /// The pages give these controls their text from the string table by name. A check box no
+        /// wider than its box is named by the label of its row and shows no text of its own.
         /// </summary>
         private static void AssertNamed(Control control)
         {
@@ -71,7 +72,9 @@ namespace OFSconf.Tests
             {
                 AssertNamed(child);
                 Type type = child.GetType();
-                if (child.Name != string.Empty && (type == typeof(Label) || type == typeof(RadioButton) || type == typeof(CheckBox) || type == typeof(GroupBox)))
+                if (type == typeof(CheckBox) && child.Width <= 24)
+                    Assert.True(child.Text == string.Empty, child.Name);
+                else if (child.Name != string.Empty && (type == typeof(Label) || type == typeof(RadioButton) || type == typeof(CheckBox) || type == typeof(GroupBox)))
                     Assert.True(child.Text != string.Empty, child.Name);
             }
         }
