@@ -1219,34 +1219,6 @@ namespace Zallanex.OFS.OFSC.GUI
 
 		}
 
-		/// <summary>
-		/// This sets any public property by name from any thread. It re-enters itself through
-		/// Invoke when called off the control's thread. Every property whose name matches ignoring
-		/// case is set, and an unknown name does nothing.
-		/// </summary>
-		private void SetControlPropertyValue(Control oControl, string propName, Object propValue)
-		{
-			if (oControl.InvokeRequired)
-			{
-				SetControlValueCallback d = new SetControlValueCallback(SetControlPropertyValue);
-				oControl.Invoke(d, new object[] { oControl, propName, propValue });
-			}
-			else
-			{
-				Type t = oControl.GetType();
-				PropertyInfo[] props = t.GetProperties();
-				foreach (PropertyInfo p in props)
-				{
-					if (p.Name.ToUpper() == propName.ToUpper())
-					{
-						p.SetValue(oControl, propValue, null);
-					}
-				}
-			}
-		}
-
-		private delegate void SetControlValueCallback( Control oControl, string propName, Object propValue );
-
 		private void UpdateChanges1()
 		{
 			string file = "ofs";
