@@ -170,13 +170,10 @@ namespace ReportPrinting
                 SizeF size = g.MeasureString(shown, font);
                 float x = inner.X + (inner.Width - size.Width) * (int)HorizontalAlignment / 2f;
                 float y = inner.Y + (inner.Height - size.Height) * (int)VerticalAlignment / 2f;
-                // Mono's printer graphics place and size text in points, all else in hundredths of
-                // an inch: there the text is drawn scaled by 72/100.
-                bool inPoints = Type.GetType("Mono.Runtime") != null && !document.PrintController.IsPreview;
-                if (inPoints)
+                if (document.TextInPoints)
                     g.ScaleTransform(0.72f, 0.72f);
                 g.DrawString(shown, font, Brushes.Black, x, y);
-                if (inPoints)
+                if (document.TextInPoints)
                     g.ResetTransform();
             }
         }
@@ -404,6 +401,9 @@ namespace ReportPrinting
         private ArrayList rows;
         private int nextRow;
         private int pageNumber;
+        // Mono's printer graphics place and size text in points, all else in hundredths of an
+        // inch: while it prints, text is drawn scaled by 72/100.
+        internal bool TextInPoints;
         internal SectionContainer Body;
         internal SectionContainer PageHeader;
         internal SectionContainer PageFooter;
@@ -440,6 +440,7 @@ namespace ReportPrinting
             Body.AddRows(rows);
             nextRow = 0;
             pageNumber = 0;
+            TextInPoints = Type.GetType("Mono.Runtime") != null && !PrintController.IsPreview;
         }
 
         protected override void OnPrintPage(PrintPageEventArgs e)
