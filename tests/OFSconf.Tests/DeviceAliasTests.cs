@@ -12,13 +12,13 @@ namespace OFSconf.Tests
     public class DeviceAliasTests
     {
         /// <summary>
-        /// Ends the label edit under way with the given text (null keeps the text), as Enter does.
+        /// Ends the label edit under way with the given text (null keeps the text), as Enter does:
+        /// Mono's label box then holds the Enter as a line break after the text.
         /// </summary>
         private static void EndLabelEdit(ListView list, string text)
         {
             TextBox box = Program.Field<TextBox>(Program.Field<object>(list, "item_control"), "edit_text_box");
-            if (text != null)
-                box.Text = text;
+            box.Text = (text ?? box.Text) + "\n";
             Program.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
             Application.DoEvents();
         }
@@ -64,6 +64,7 @@ namespace OFSconf.Tests
                 Program.Click("Copy");
                 Program.Click("Rename");
                 Program.Click("Paste");
+                Assert.Same(((DeviceListItem)list.Items[1]).DeviceInfo, page.deviceInfoGridManager.DeviceInfoObj);
                 EndLabelEdit(list, null);
                 Assert.Equal(2, Program.Config.Devices.Count);
                 DeviceInfo copy = Program.Config.Devices[1];
@@ -106,8 +107,22 @@ namespace OFSconf.Tests
             {
                 Program.Click("NewDeviceAlias");
                 EndLabelEdit(list, "Pump1");
+                // A new alias is selected alone while it is named, so the grid shows it.
                 Program.Click("NewDeviceAlias");
+                Assert.Single(list.SelectedItems);
+                Assert.Same(((DeviceListItem)list.Items[1]).DeviceInfo, page.deviceInfoGridManager.DeviceInfoObj);
                 EndLabelEdit(list, "Pump2");
+                Assert.Equal("Pump2", list.Items[1].Text);
+
+                // A new alias given a name already taken is refused; Yes removes it.
+                using (DialogAnswer answer = new DialogAnswer(DialogResult.Yes))
+                {
+                    Program.Click("NewDeviceAlias");
+                    EndLabelEdit(list, "pump2");
+                    Assert.StartsWith(Program.Resources.GetString("Message.DuplicateAlias"), answer.Shown[0]);
+                }
+                Assert.Equal(2, list.Items.Count);
+                Assert.Equal(2, Program.Config.Devices.Count);
                 SelectOnly(list, 1);
 
                 // Renaming to a name already taken, whatever its case, or to nothing is refused;

@@ -246,13 +246,18 @@ namespace Zallanex.OFS.OFSC.Components
             newItem.ImageIndex = 5;
             Items.Add(newItem);
             ArrangeIcons();
+            // Selected alone, as the Windows label edit does by itself and Mono's does not, so
+            // the grid and AfterLabelEdit's Yes branch work on the new item.
+            SelectedItems.Clear();
+            newItem.Selected = true;
             // Mode New makes AfterLabelEdit add the device to deviceList only once its name is
-            // accepted, and remove the item if the user gives up. It is set once BeginEdit has
-            // ended a rename still under way, so that rename is not taken for a new device.
+            // accepted, and remove the item if the user gives up. It is set once both BeginEdit
+            // calls have ended the edits before them (a rename still under way, then the first
+            // edit of this item), so none of those is taken for the new device.
             newItem.BeginEdit();
-            deviceMode = DeviceMode.New;
             ToolTipInfo ti = resService.GetToolTipInfo("Info.NewDeviceAlias");
             newItem.BeginEdit(); 
+            deviceMode = DeviceMode.New;
             ShowMessage(newItem, ti);
         }
 
@@ -438,6 +443,10 @@ namespace Zallanex.OFS.OFSC.Components
 				{
 					((DeviceListItem)Items[args.Item]).DeviceInfo.DeviceName = newText;
 				}
+				// The item keeps the name as accepted, which DeviceInfo has already given it: Mono
+				// would put in the label as typed, with the Enter that ended it as a line break,
+				// which the duplicate check above would then miss.
+				args.CancelEdit = true;
 				try
 				{
 					bTip.Hide();
@@ -564,6 +573,9 @@ namespace Zallanex.OFS.OFSC.Components
 	        // its name is accepted.
 	        newItem.DeviceInfo.DeviceID = configService.AliasMaxID + 1;
             configService.AliasMaxID++;
+            // Selected alone before its label edit, as in NewDeviceAlias_Click.
+            SelectedItems.Clear();
+            newItem.Selected = true;
             newItem.BeginEdit();
             deviceMode = DeviceMode.New;
             ToolTipInfo ti = resService.GetToolTipInfo("Info.NewDeviceAlias");
