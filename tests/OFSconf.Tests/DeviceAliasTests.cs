@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Zallanex.OFS.OFSC.Components;
@@ -13,12 +15,17 @@ namespace OFSconf.Tests
     {
         /// <summary>
         /// Ends the label edit under way with the given text (null keeps the text), as Enter does:
-        /// Mono's label box then holds the Enter as a line break after the text.
+        /// its key ends the edit, and the character it makes reaches the box as the edit ends.
         /// </summary>
         private static void EndLabelEdit(ListView list, string text)
         {
             TextBox box = Program.Field<TextBox>(Program.Field<object>(list, "item_control"), "edit_text_box");
-            box.Text = (text ?? box.Text) + "\n";
+            if (text != null)
+                box.Text = text;
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")
+                .GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+                .Invoke(null, new object[] { box.Handle, Enum.ToObject(msg, 0x0102), (IntPtr)13, IntPtr.Zero });
             Program.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
             Application.DoEvents();
         }
@@ -65,7 +72,11 @@ namespace OFSconf.Tests
                 Program.Click("Rename");
                 Program.Click("Paste");
                 Assert.Same(((DeviceListItem)list.Items[1]).DeviceInfo, page.deviceInfoGridManager.DeviceInfoObj);
-                EndLabelEdit(list, null);
+                using (DialogAnswer answer = new DialogAnswer(DialogResult.Yes))
+                {
+                    EndLabelEdit(list, null);
+                    Assert.Empty(answer.Shown);
+                }
                 Assert.Equal(2, Program.Config.Devices.Count);
                 DeviceInfo copy = Program.Config.Devices[1];
                 Assert.Equal("Copy of Pump1", copy.DeviceName);
@@ -111,7 +122,8 @@ namespace OFSconf.Tests
                 Program.Click("NewDeviceAlias");
                 Assert.Single(list.SelectedItems);
                 Assert.Same(((DeviceListItem)list.Items[1]).DeviceInfo, page.deviceInfoGridManager.DeviceInfoObj);
-                EndLabelEdit(list, "Pump2");
+                // The item shows the name as the alias holds it.
+                EndLabelEdit(list, "Pump2 ");
                 Assert.Equal("Pump2", list.Items[1].Text);
 
                 // A new alias given a name already taken is refused; Yes removes it.

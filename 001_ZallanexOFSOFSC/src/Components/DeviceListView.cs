@@ -23,6 +23,7 @@ namespace Zallanex.OFS.OFSC.Components
         /// EM_LIMITTEXT, sent to that box, caps how many characters can be typed.
         /// </summary>
         private const int EM_LIMITTEXT = 0x00C5;
+        private const int WM_CHAR = 0x0102;
         private const int LVM_FIRST = 0x1000;
         private const int LVM_GETEDITCONTROL = (LVM_FIRST + 24);
         #endregion
@@ -443,9 +444,9 @@ namespace Zallanex.OFS.OFSC.Components
 				{
 					((DeviceListItem)Items[args.Item]).DeviceInfo.DeviceName = newText;
 				}
-				// The item keeps the name as accepted, which DeviceInfo has already given it: Mono
-				// would put in the label as typed, with the Enter that ended it as a line break,
-				// which the duplicate check above would then miss.
+				// The item keeps the name as accepted, which DeviceInfo has already given it, not
+				// the label as typed with the spaces around it, which the duplicate check above
+				// would then miss.
 				args.CancelEdit = true;
 				try
 				{
@@ -605,6 +606,15 @@ namespace Zallanex.OFS.OFSC.Components
 			if (!Focused)
 				return false ;
 			return base.ProcessCmdKey (ref msg, keyData) ;
+        }
+
+        protected override bool ProcessKeyPreview(ref Message m)
+        {
+            // Mono's label box, a child of this list, takes the Enter that ends the edit in as a
+            // line break, in place of the selected name. The Windows box is no child control.
+            if (m.Msg == WM_CHAR && (int)m.WParam == (int)Keys.Return)
+                return true;
+            return base.ProcessKeyPreview(ref m);
         }
 
 		private void Rename_Click(object sender, EventArgs e)
