@@ -64,7 +64,8 @@ namespace OFSconf.Tests
 
         /// <summary>
         /// The pages give these controls their text from the string table by name. A check box no
-        /// wider than its box is named by the label of its row and shows no text of its own.
+        /// wider than its box is named by the label of its row and shows no text of its own. A
+        /// label holds at least one line of its font, or Mono draws none of its text.
         /// </summary>
         private static void AssertNamed(Control control)
         {
@@ -75,7 +76,10 @@ namespace OFSconf.Tests
                 if (type == typeof(CheckBox) && child.Width <= 24)
                     Assert.True(child.Text == string.Empty, child.Name);
                 else if (child.Name != string.Empty && (type == typeof(Label) || type == typeof(RadioButton) || type == typeof(CheckBox) || type == typeof(GroupBox)))
+                {
                     Assert.True(child.Text != string.Empty, child.Name);
+                    Assert.True(type != typeof(Label) || child.Height >= child.Font.Height, child.Name);
+                }
             }
         }
     }

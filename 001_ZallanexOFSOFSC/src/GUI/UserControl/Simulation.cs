@@ -209,7 +209,7 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
             this.labelProbability.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.labelProbability.Location = new System.Drawing.Point(256, 91);
             this.labelProbability.Name = "labelProbability";
-            this.labelProbability.Size = new System.Drawing.Size(147, 12);
+            this.labelProbability.Size = new System.Drawing.Size(147, 16);
             this.labelProbability.TabIndex = 14;
             this.labelProbability.Text = "Probability = 1 /";
             // 
@@ -240,7 +240,7 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
             this.labelNotifyAdjust.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
             this.labelNotifyAdjust.Location = new System.Drawing.Point(16, 93);
             this.labelNotifyAdjust.Name = "labelNotifyAdjust";
-            this.labelNotifyAdjust.Size = new System.Drawing.Size(218, 12);
+            this.labelNotifyAdjust.Size = new System.Drawing.Size(218, 16);
             this.labelNotifyAdjust.TabIndex = 8;
             this.labelNotifyAdjust.Text = "Notification Adjust";
             // 
