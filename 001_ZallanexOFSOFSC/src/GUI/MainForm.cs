@@ -1096,8 +1096,9 @@ namespace Zallanex.OFS.OFSC.GUI
 			{
 				MethodInvoker updateChangesInvoker = new MethodInvoker(this.SaveData);
 				// SaveData runs on a thread-pool thread while the modal progress dialog below
-				// blocks this handler. SaveData closes the dialog on the UI thread. So ShowDialog
-				// returns only after the save has finished, and the lines after it see the saved state.
+				// blocks this handler. SaveData ends the dialog by setting its DialogResult through
+				// SetControlPropertyValue, which marshals to the UI thread. So ShowDialog returns only
+				// after the save has finished, and the lines after it see the saved state.
 				updateChangesInvoker.BeginInvoke(null, null);
 
 				// This must come after BeginInvoke. If it came before, the modal loop would block
@@ -1219,6 +1220,34 @@ namespace Zallanex.OFS.OFSC.GUI
 
 		}
 
+		/// <summary>
+		/// This sets any public property by name from any thread. It re-enters itself through
+		/// Invoke when called off the control's thread. Every property whose name matches ignoring
+		/// case is set, and an unknown name does nothing.
+		/// </summary>
+		private void SetControlPropertyValue(Control oControl, string propName, Object propValue)
+		{
+			if (oControl.InvokeRequired)
+			{
+				SetControlValueCallback d = new SetControlValueCallback(SetControlPropertyValue);
+				oControl.Invoke(d, new object[] { oControl, propName, propValue });
+			}
+			else
+			{
+				Type t = oControl.GetType();
+				PropertyInfo[] props = t.GetProperties();
+				foreach (PropertyInfo p in props)
+				{
+					if (p.Name.ToUpper() == propName.ToUpper())
+					{
+						p.SetValue(oControl, propValue, null);
+					}
+				}
+			}
+		}
+
+		private delegate void SetControlValueCallback( Control oControl, string propName, Object propValue );
+
 		private void UpdateChanges1()
 		{
 			string file = "ofs";
@@ -1242,7 +1271,7 @@ namespace Zallanex.OFS.OFSC.GUI
 		private delegate void InvokeUpdate1();
 
 		/// <summary>
-		/// This runs on the worker thread started in SaveConfiguration. Only the dialog hide and
+		/// This runs on the worker thread started in SaveConfiguration. Only the end of the dialog and
 		/// the message box are marshalled to the UI thread. The service calls run off the UI
 		/// thread.
 		/// </summary>
@@ -1250,9 +1279,10 @@ namespace Zallanex.OFS.OFSC.GUI
 		{
 			configService.SaveConfiguration();
 			configService.ConfigChanged = false;
-			// Closing the dialog releases the modal ShowDialog in SaveConfiguration and enables
-			// the main window again; under Mono a dialog that is only hidden leaves it disabled.
-			pDialog.Invoke(new MethodInvoker(pDialog.Close));
+			// Setting the dialog's DialogResult ends the modal ShowDialog in SaveConfiguration and
+			// enables the main window again; under Mono a dialog that is only hidden leaves it
+			// disabled. The property name is matched case-insensitively.
+			SetControlPropertyValue(pDialog, "DialogResult", DialogResult.OK);
 
 			if (this.InvokeRequired)
 			{
