@@ -230,7 +230,18 @@ namespace Zallanex.OFS.OFSC.Components
 		
 		private void HandleDestroyed(object sender, EventArgs e)
         {
-			RemoveControl((Control) sender);
+			Control control = (Control) sender;
+			if (control.RecreatingHandle)
+			{
+				// The handle comes back, so only the native tool goes; HandleCreated re-adds it.
+				if (m_window.IsHandleCreated)
+				{
+					TOOLINFO tOOLINFO = GetToolInfo(control, null);
+					NativeMethods.SendMessage(m_window.Handle, TTM_DELTOOL, 0, ref tOOLINFO);
+				}
+				return;
+			}
+			RemoveControl(control);
         }
 
         private void SetTrackActive()
