@@ -436,10 +436,10 @@ namespace Zallanex.OFS.OFSC.Components
                 {
                     string min = this[rowIndex, 2].ToString();
                     min = min.Replace(',', '.');
-                    d1 = Convert.ToDouble(min);
+                    d1 = Convert.ToDouble(min, CultureInfo.InvariantCulture);
                     string max = this[rowIndex, 3].ToString();
                     max = max.Replace(',', '.');
-                    d2 = Convert.ToDouble(max);
+                    d2 = Convert.ToDouble(max, CultureInfo.InvariantCulture);
                 }
                 // Equal values fail too, so max must be strictly greater than min. For example,
                 // min 5 and max 5 is rejected.
@@ -461,7 +461,7 @@ namespace Zallanex.OFS.OFSC.Components
                 {
                     if (j != rowIndex)
                     {
-                        typeNameStoreValue = ((string)this[j, 1]).Trim();
+                        typeNameStoreValue = this[j, 1].ToString().Trim();
                         if (typeNameStoreValue == typeNameValue)
                         {
                             if (!messageFlag)
