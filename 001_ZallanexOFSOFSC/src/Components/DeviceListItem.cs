@@ -24,6 +24,7 @@ namespace Zallanex.OFS.OFSC.Components
 			this.deviceInfo = deviceInfo;
 			this.deviceInfo.DevicePropertyChanged += new EventHandler(DeviceInfoChanged);
             this.deviceInfo.genericDeviceInfo.DeviceGenericPropertyChanged += new EventHandler(DeviceGenericInfoChanged);
+			DeviceInfoChanged(deviceInfo, null);
 		}
 
 		private void DeviceInfoChanged(object sender, EventArgs args)
