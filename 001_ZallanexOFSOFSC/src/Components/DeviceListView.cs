@@ -208,9 +208,8 @@ namespace Zallanex.OFS.OFSC.Components
         /// <param name="state"></param>
         public void ShowMenus(bool state)
         {
-            // Does nothing while the app is locked. Requires LoadDevices to have set
-            // configService, and requires mService.
-            if (!configService.IsAppLocked)
+            // Does nothing while the app is locked. Requires mService.
+            if (configService == null || !configService.IsAppLocked)
             {
                 mService["Copy"].IsEnabled = state;
                 mService["Paste"].IsEnabled = state;
@@ -384,12 +383,24 @@ namespace Zallanex.OFS.OFSC.Components
                 }
 
                 // Invalid characters end the edit at once with an information box. This skips the
-                // Yes/No prompt and leaves deviceMode as it is.
+                // Yes/No prompt. A New item is removed as Yes removes it below; otherwise deviceMode
+                // is left as it is.
                 if (!(DeviceInfo.IsValidName(newText)))
                 {
                     message = resService.GetString("Message.InvalidCharacters");
                     MessageBox.Show(message, resService.GetString("Message.AliasError.Caption"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                     args.CancelEdit = true;
+                    if (deviceMode == DeviceMode.New)
+                    {
+                        Items.RemoveAt(args.Item);
+                        if (Items.Count > 0)
+                        {
+                            Items[0].Selected = true;
+                        }
+                        deviceStatusChangedHandler(this, new EventArgs());
+                        deviceMode = DeviceMode.None;
+                        ArrangeIcons();
+                    }
                     return;
                 }
             }
@@ -408,9 +419,9 @@ namespace Zallanex.OFS.OFSC.Components
 				{
 					if (deviceMode == DeviceMode.New)
 					{
-						// Assumes the item being created is the first selected item.
-						deviceList.Remove(((DeviceListItem)SelectedItems[0]).DeviceInfo);
-						Items.Remove(SelectedItems[0]);
+						// The item being created is the one being edited.
+						deviceList.Remove(((DeviceListItem)Items[args.Item]).DeviceInfo);
+						Items.RemoveAt(args.Item);
 						if (Items.Count > 0)
 						{
 							Items[0].Selected = true;							
