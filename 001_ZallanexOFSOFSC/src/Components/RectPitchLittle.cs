@@ -139,8 +139,7 @@ namespace Zallanex.OFS.OFSC.Components
 			{
 				return rows;
 			}
-			// Entries are only ever added, never removed, so shrinking Rows leaves extra entries
-			// that still count in the leftover math.
+			// Entries are added or removed so the list length matches Rows.
 			set
 			{
 				if(value<0)
@@ -155,6 +154,10 @@ namespace Zallanex.OFS.OFSC.Components
 					{
 						rowWidths.Add(null);
 					}
+				}
+				else if(rowWidths.Count>value)
+				{
+					rowWidths.RemoveRange(value, rowWidths.Count - value);
 				}
 				RenderGrid();
 			}
@@ -181,6 +184,10 @@ namespace Zallanex.OFS.OFSC.Components
 						colWidths.Add(null);
 					}
 				}
+				else if(colWidths.Count>value)
+				{
+					colWidths.RemoveRange(value, colWidths.Count - value);
+				}
 				RenderGrid();
 			}
 		}
@@ -198,7 +205,7 @@ namespace Zallanex.OFS.OFSC.Components
 		}
 
 		/// <summary>
-		/// Counts every null entry in the list, including entries beyond the current Rows.
+		/// Counts every null entry in the list, which holds one entry per row.
 		/// </summary>
 		public int GetUndefinedRowCount()
 		{
@@ -285,10 +292,15 @@ namespace Zallanex.OFS.OFSC.Components
 		public void RenderGrid()
 		{
 			Graphics gr = this.CreateGraphics();
-			gr.FillRegion(new SolidBrush(this.BackColor),gr.Clip);
+			using(SolidBrush b = new SolidBrush(this.BackColor))
+			using(Region clip = gr.Clip)
+			{
+				gr.FillRegion(b,clip);
+			}
 			
 			if(rowWidths == null || colWidths==null)
 			{
+				gr.Dispose();
 				return;
 			}
 
@@ -344,6 +356,8 @@ namespace Zallanex.OFS.OFSC.Components
 			}
 
 			gr.Flush();
+			p.Dispose();
+			gr.Dispose();
 		}
 
 	
