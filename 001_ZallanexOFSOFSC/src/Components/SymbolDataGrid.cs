@@ -288,7 +288,7 @@ private bool               cellDirtyStateValidated = true;
 			
 			catch(Exception)
 			{
-				return true;
+				return false;
 			}
 	
 		}
