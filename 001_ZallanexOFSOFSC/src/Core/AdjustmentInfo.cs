@@ -21,26 +21,28 @@ namespace Zallanex.OFS.OFSC.Core
         public event EventHandler MaxPendingChanged;
         public event EventHandler MaxChannelChanged;
         /// <summary>
-        /// Raises only when a handler is attached and events are not disabled; with no subscriber
-        /// the config-changed flag is not set for MaxPending either.
+        /// Raises only when a handler is attached and events are not disabled; the config-changed
+        /// flag is set whenever events are not disabled, with or without a subscriber.
         /// </summary>
         public virtual void OnMaxPendingChanged()
         {
+            if (!eventsDisabled)
+                OnPropertyChanged();
             if (MaxPendingChanged != null && !eventsDisabled)
             {
-                OnPropertyChanged();
                 MaxPendingChanged(this, System.EventArgs.Empty);                
             }
         }
         /// <summary>
-        /// Same rule as MaxPending: without a MaxChannelChanged subscriber, a channel change leaves
-        /// the config service's changed flag untouched.
+        /// Same rule as MaxPending: even without a MaxChannelChanged subscriber, a channel change sets
+        /// the config service's changed flag.
         /// </summary>
         public virtual void OnMaxChannelChanged()
         {
+            if (!eventsDisabled)
+                OnPropertyChanged();
             if (MaxChannelChanged != null && !eventsDisabled)
             {
-                OnPropertyChanged();
                 MaxChannelChanged(this, System.EventArgs.Empty);
             }
         }
