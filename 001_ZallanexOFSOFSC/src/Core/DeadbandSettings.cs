@@ -134,7 +134,7 @@ namespace Zallanex.OFS.OFSC.Core
                         }
                         else
                         {
-                            dblMinValue = double.Parse(((XmlElement)list[j]).GetAttribute("minValue").ToString());
+                            dblMinValue = double.Parse(((XmlElement)list[j]).GetAttribute("minValue").ToString(), CultureInfo.InvariantCulture);
                         }
                     }
                     else
@@ -158,7 +158,7 @@ namespace Zallanex.OFS.OFSC.Core
                         }
                         else
                         {
-                            dblMaxValue = double.Parse(((XmlElement)list[j]).GetAttribute("maxValue").ToString());
+                            dblMaxValue = double.Parse(((XmlElement)list[j]).GetAttribute("maxValue").ToString(), CultureInfo.InvariantCulture);
                         }
                     }
                     else
