@@ -708,9 +708,9 @@ namespace Zallanex.OFS.OFSC.Core
             
             foreach(IEnumBinder pushDataInfoBindingControl in _enumddevicePushDataBindingControls)
             {
-                // These push-data enum binders are rebound to the Generic object, whereas
-                // PopulateGrid built them on CommunicationInfo.PushData.
-                pushDataInfoBindingControl.ReBind(_deviceInfoObj.Generic);
+                // These push-data enum binders are rebound to CommunicationInfo.PushData, the
+                // same object PopulateGrid built them on.
+                pushDataInfoBindingControl.ReBind(_deviceInfoObj.CommunicationInfo.PushData);
             }
             
             foreach(Control pushDataInfoPropertyControl in _devicePushDataPropertyControls)
