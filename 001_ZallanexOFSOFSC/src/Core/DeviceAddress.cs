@@ -485,17 +485,17 @@ namespace Zallanex.OFS.OFSC.Core
 				// fields directly and raise no event.
 				plc_ = Utils.GetStringAfter(plc_, "N");
 			}
-			// NOE / NOM / NWM.
-			if (plc_.EndsWith("N"))
-			{
-				noe_nom_nwm = true;
-				plc_ = Utils.GetStringBefore(plc_, "N");
-			}
 			// Intercambio de valores de 32 bits.
 			if (plc_.EndsWith("W"))
 			{
 				swap32bitValues = true;
 				plc_ = Utils.GetStringBefore(plc_, "W");
+			}
+			// NOE / NOM / NWM.
+			if (plc_.EndsWith("N"))
+			{
+				noe_nom_nwm = true;
+				plc_ = Utils.GetStringBefore(plc_, "N");
 			}
 
 			// An unknown letter leaves plcOption unchanged, and CleanObject has already reset it
@@ -611,7 +611,12 @@ namespace Zallanex.OFS.OFSC.Core
 					}
 					else if (upper_ == 5)
 					{
-						if (alias_Path.IndexOf(":") != -1)
+						if (alias_Path.IndexOf(";") != -1)
+						{
+							modbusIndex = split_Path[++itera_];
+							isGateWayChecked = false;
+						}
+						else if (alias_Path.IndexOf(":") != -1)
 						{
 							portNumber = split_Path[++itera_];
 							isGateWayChecked = true;
@@ -653,7 +658,7 @@ namespace Zallanex.OFS.OFSC.Core
 					}
 					else
 					{ 
-						if (alias_Path.IndexOf(":") != -1)
+						if (alias_Path.IndexOf(":") != -1 && itera_ < upper_)
 						{
 							portNumber = split_Path[++itera_];
 							isGateWayChecked = false;
