@@ -56,11 +56,11 @@ namespace Zallanex.OFS.OFSC.Core
 			this.parent = parent;
 		}
 		/// <summary>
-		/// This constructor sets neither configService nor parent, so a later setter call here
-		/// reaches ConfigChanged on an unset service, and Driver returns null.
+		/// This constructor does not set parent, so Driver returns null.
 		/// </summary>
 		public DeviceCommunicationInfo(DeviceAddress driverInfo, PushDataInfo pushDataInfo, AdjustmentInfo adjustmentInfo, TimeStampedEvents timeStampedEvent)
 		{
+			configService = (MultiConfigService)Zallanex.OFS.OFSC.Services.ServiceManager.Services.GetService(typeof(IConfigService));
 			this.driverInfo = driverInfo;
 			this.pushData = pushDataInfo;
 			this.adjustmentInfo = adjustmentInfo;
