@@ -222,9 +222,9 @@ namespace Zallanex.OFS.OFSC.Core
                         
                         if(device != this)
                         {
-                            // intXWayGatewaySlave is not reset on each pass, so an alias with an
-                            // empty gateway field keeps the number from the previous alias in the
-                            // loop.
+                            // intXWayGatewaySlave is reset on each pass, so an alias with an
+                            // empty gateway field counts as gateway 0.
+                            intXWayGatewaySlave = 0;
                             if(deviceAdress1.XWayGateway != string.Empty) intXWayGatewaySlave = int.Parse(deviceAdress1.XWayGateway);
 
                             // Modbus, USB and MBTG-style addresses are excluded by their prefix.
@@ -245,6 +245,7 @@ namespace Zallanex.OFS.OFSC.Core
 
                         if(deviceAdress1.SelectedAddress != Enums.Driver.XWAYGATEWAY)continue;
 
+                        intXWayGatewaySlave = 0;
                         if(deviceAdress1.XWayGateway != string.Empty) intXWayGatewaySlave = int.Parse(deviceAdress1.XWayGateway);
 
                         // The values are copied only when they differ, which stops the
