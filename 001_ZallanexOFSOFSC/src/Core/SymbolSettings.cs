@@ -139,6 +139,7 @@ namespace Zallanex.OFS.OFSC.Core {
 
 			#region Read Extensions based on which the dataset is initialized.
 			XmlNodeList extensions = xElement.SelectNodes("Extensions/add");
+			totalNbrSymType = 0;
 			
 			foreach (XmlElement extObj in extensions)
 			{
@@ -169,6 +170,7 @@ namespace Zallanex.OFS.OFSC.Core {
 			#region To read Extensions and Symbols
 			 // Second pass over the same nodes. The arrays hold 15 entries, so a file with more
 			 // than 15 Extensions/add nodes overflows them with IndexOutOfRangeException.
+			 nbOfExts = 0;
 			 extData = new string[15];
 			 typeData = new string[15];
 			foreach (XmlElement extObj in extensions)
@@ -347,8 +349,7 @@ namespace Zallanex.OFS.OFSC.Core {
 					else
 					{
 						// totalNbrSymType is the count from the last FromXmlElement call, so that
-						// call must run before this one. Its counter is never reset, so a second
-						// load adds to it.
+						// call must run before this one.
 						if(totalNbrSymType == 10)
 						{
 							for (int i = 0; i < 11; i++)
