@@ -36,8 +36,8 @@ namespace Zallanex.OFS.OFSC.Core.TypeEditors
 		{
             
             // Non-string values are passed back untouched, so the wizard only ever edits a string
-            // value; a null value throws here on GetType.
-            if (value.GetType() != typeof(string))
+            // value; a null value goes on to open an empty wizard.
+            if (value != null && value.GetType() != typeof(string))
             {
                 return value;
             }
@@ -51,7 +51,7 @@ namespace Zallanex.OFS.OFSC.Core.TypeEditors
                 // A non-blank string seeds the wizard with the current driver; otherwise it opens
                 // empty.
                 DriverWizard dlg;
-                if(value != null || ((string)value).Trim()!= string.Empty)
+                if(value != null && ((string)value).Trim()!= string.Empty)
                     dlg = new DriverWizard((string)value);
                 else
                     dlg = new DriverWizard ();
