@@ -492,8 +492,8 @@ namespace Zallanex.OFS.OFSC.Core
                     
                     // When DebugLog is "True", the value added for it becomes "False" if
                     // DebugLogPath is empty, and stays "True" otherwise. The scans below overwrite
-                    // Name and value; they end up holding DebugLog only because the innermost scan
-                    // stops on that key.
+                    // Name and value; they end up holding DebugLog because the innermost scan
+                    // stops on that key, or because they are restored when no DebugLogPath exists.
                     if (Name == "DebugLog")
                     {
                         //Checking added to verify if the Debug Log File is left blank in the Configuration file
@@ -554,6 +554,11 @@ namespace Zallanex.OFS.OFSC.Core
                                 {
                                     break;
                                 }
+                            }
+                            if (!flag1)
+                            {
+                                Name = "DebugLog";
+                                value = "True";
                             }
                         }
                     }
@@ -616,6 +621,11 @@ namespace Zallanex.OFS.OFSC.Core
                                 {
                                     break;
                                 }
+                            }
+                            if (!flag1)
+                            {
+                                Name = "NetworkLog";
+                                value = "True";
                             }
                         }
                     }
@@ -1020,11 +1030,14 @@ namespace Zallanex.OFS.OFSC.Core
                 }
                 catch
                 {
+                    if (defaultValue != null)
+                    retVal = (Enum)Utils.GetValidEnumValue(enumType, defaultValue, null);
+                    else
                     retVal = (Enum)Enum.ToObject(enumType, Enum.GetValues(enumType).GetValue(0));
                 }
             }
-            else if (Utils.IsNumericType(val.GetType()) && Enum.IsDefined(enumType, val))
-            retVal = (Enum)Enum.ToObject(enumType, Enum.GetValues(enumType).GetValue((int)val));
+            else if (Utils.IsNumericType(val.GetType()) && Enum.IsDefined(enumType, Enum.ToObject(enumType, val)))
+            retVal = (Enum)Enum.ToObject(enumType, val);
             else if (defaultValue != null)
             retVal = (Enum)Utils.GetValidEnumValue(enumType, defaultValue, null);
 
@@ -1064,9 +1077,9 @@ namespace Zallanex.OFS.OFSC.Core
             // early.
             cp.CompilerOptions = @"/resource:""" + (configFileName ?? string.Empty).Replace("\"", string.Empty) + @"""";
 
-            cscp.CompileAssemblyFromSource(cp, new string[1] { source });
+            CompilerResults results = cscp.CompileAssemblyFromSource(cp, new string[1] { source });
 
-            return true;
+            return !results.Errors.HasErrors;
         }
 
         /// <summary>
