@@ -121,11 +121,13 @@ public class DataGridComboBoxColumn : DataGridColumnStyle {
 			{
 				innerCombo.Items.Add(sArr[i+1].ToString());
 			}
+			innerCombo.SelectedIndex = innerCombo.FindStringExact(valueText);
 		}
          else  //Set to Unknown by default
 		 {
-             // Selects the first entry left from an earlier edit, because the list is not rebuilt
-             // here.
+             // Selects the first entry left from an earlier edit, if any, because the list is not
+             // rebuilt here.
+             if (innerCombo.Items.Count > 0)
              innerCombo.SelectedIndex = 0;             
 		 }
 
