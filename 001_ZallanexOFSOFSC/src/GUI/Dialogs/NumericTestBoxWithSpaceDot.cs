@@ -128,7 +128,12 @@ namespace Zallanex.OFS.OFSC.GUI.Dialogs
             // Keeps only the text before the first dot, e.g. "12.5" becomes "12". Setting Text
             // raises this method again, which then finds no dot.
             string[] entredValues = this.Text.Split('.');
-            this.Text = entredValues[0];
+            if (entredValues.Length > 1)
+            {
+                int caret = Math.Min(this.SelectionStart, entredValues[0].Length);
+                this.Text = entredValues[0];
+                this.SelectionStart = caret;
+            }
             base.OnTextChanged(e);
 
         }
