@@ -296,10 +296,14 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 				this.deviceInfoGridManager.UpdateNewSymbolDetection();
                 this.listViewDevices.AutoArrange = true;
             }
-            // This runs on every selection event, so one more ChangeGridCultureDevices handler is
-            // added each time. With an empty selection before any device was shown,
+            // This runs on every selection event; the handler is removed before being added so it
+            // is subscribed once. With an empty selection before any device was shown,
             // deviceInfoGridManager is still null here.
-            deviceInfoGridManager.showRows +=new EventHandler(ChangeGridCultureDevices);
+            if (deviceInfoGridManager != null)
+            {
+                deviceInfoGridManager.showRows -=new EventHandler(ChangeGridCultureDevices);
+                deviceInfoGridManager.showRows +=new EventHandler(ChangeGridCultureDevices);
+            }
         }
         public void listViewDevices_SizeChanged(object sender, EventArgs e)
         {
@@ -439,14 +443,13 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
         }
 
         /// <summary>
-        /// Requires a selected list item. The title follows the selected device, but the grid
-        /// context is always switched to the first configured device.
+        /// Requires a selected list item. The title and the grid context follow the selected device.
         /// </summary>
         public void RunOpenArchiveDevices()
         {
 			DeviceInfo deviceInfo=(DeviceInfo)((DeviceListItem)this.listViewDevices.SelectedItems[0]).DeviceInfo;
             this.UpdateGridTitle(deviceInfo.DeviceName);
-            this.deviceInfoGridManager.ChangeContext(this.configService.Devices[0]);
+            this.deviceInfoGridManager.ChangeContext(deviceInfo);
         }
 	}
 }
