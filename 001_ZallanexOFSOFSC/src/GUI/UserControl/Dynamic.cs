@@ -340,12 +340,14 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 
         public void RunOpenArchiveDynamicDevices()
         {
-            // When the manager is first created here, no handlers are attached and PopulateGrid is
-            // not called. The existing grid is simply switched to the current dynamic-device
+            // When the manager is first created here, the handlers are attached and the grid is
+            // populated. The existing grid is simply switched to the current dynamic-device
             // configuration.
             if (dynamicDeviceInfoGridManager == null)
             {
                 dynamicDeviceInfoGridManager = new Zallanex.OFS.OFSC.Core.DefaultDeviceInfoGridManager(propertyBrowserdynamic.GridInternal, configService.DynamicDevice, true);
+                InitDynamicDeviceInfoGrid();
+                dynamicDeviceInfoGridManager.PopulateGrid();
             }
             dynamicDeviceInfoGridManager.ChangeContext(configService.DynamicDevice);
         }
