@@ -213,12 +213,14 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 
 		public void SymbolNewGridEntry(object sender, System.EventArgs e)
 		{
+			bool wasReadOnly = this.dataGridSymbols.ReadOnly;
 			this.dataGridSymbols.ReadOnly = false;
 			CurrencyManager manager=(CurrencyManager)this.BindingContext[this.dataGridSymbols.DataSource];
 			DataView dataView=(DataView)manager.List;
 			// Caps the table at 12 rows in total, counting the ten predefined ones.
 			if (dataView.Table.Rows.Count >= 12) 
 			{
+				this.dataGridSymbols.ReadOnly = wasReadOnly;
 				MessageBox.Show(resService.GetString("Message.MaxExt10"));
 				return; 
 			}
@@ -226,6 +228,7 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 			// The current entry must pass grid validation before a new row is added.
 			if (!dataGridSymbols.ValidateGridInfo(false))
 			{ 
+				this.dataGridSymbols.ReadOnly = wasReadOnly;
 				return; 
 			}
 
