@@ -256,8 +256,9 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
       if (changed)
       {
         RegistryKey rkey = Registry.LocalMachine.CreateSubKey(regPath);
-        rkey.DeleteValue(keyName, false);
-        rkey.SetValue(keyName, entries[keyName + index]);
+        string regName = indexRequired ? keyName + index : keyName;
+        rkey.DeleteValue(regName, false);
+        rkey.SetValue(regName, entries[regName]);
       }
     }
 
@@ -475,7 +476,7 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
                 }
                 else
                 {
-                  lower = double.Parse(match.Value.Substring(2));
+                  lower = double.Parse(match.Value.Substring(2), CultureInfo.InvariantCulture);
                 }
                 match = r4.Match(curVal);
                 if ((cultureName.StartsWith("French")) || (cultureName.StartsWith("German")))
@@ -495,7 +496,7 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
                 }
                 else
                 {
-                  upper = double.Parse(match.Value.Substring(1, match.Length - 2));
+                  upper = double.Parse(match.Value.Substring(1, match.Length - 2), CultureInfo.InvariantCulture);
                 }
                 // Ranges with lower >= upper are discarded. typeCnt is only advanced for kept
                 // rows, so row IDs stay contiguous from 0.
