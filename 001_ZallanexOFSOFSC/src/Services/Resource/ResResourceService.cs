@@ -75,7 +75,7 @@ namespace  Zallanex.OFS.OFSC.Services.Resource
 		/// <summary>
 		/// Only names starting with "Error" or "Info" are parsed. Their text must hold "##"
 		/// splitting the title from the body, for example "Title##Body" gives the title "Title" and
-		/// the text "Body". Without "##", IndexOf returns -1 and Substring throws.
+		/// the text "Body". Without "##", the generic title and help text are kept.
 		/// </summary>
 		public ToolTipInfo GetToolTipInfo(string name)
 		{
@@ -100,6 +100,10 @@ namespace  Zallanex.OFS.OFSC.Services.Resource
 			}
 			
 			int splitpoint = s.IndexOf("##");
+			if (splitpoint < 0)
+			{
+				return info;
+			}
             info.Title = s.Substring(0,splitpoint);
 			info.Text = s.Substring(splitpoint+2);
 			return info;
