@@ -185,8 +185,9 @@ namespace OFSconf.Tests
             Assert.True(rules.validateAddressString(path, "DeviceAddress", "MBT:192.168.1.10:502;1/U"));
             Assert.False(rules.validateAddressString(path, "DeviceAddress", "MBT:192.168.1.10;1:502/U"));
             Assert.False(rules.validateAddressString(path, "DeviceAddress", "MBT:192.168.1/U"));
-            // A prefix no driver claims is left to the server.
-            Assert.True(rules.validateAddressString(path, "DeviceAddress", "SIM:anything"));
+            // A prefix no driver claims is refused; an alias without an address waits for one.
+            Assert.False(rules.validateAddressString(path, "DeviceAddress", "SIM:anything"));
+            Assert.True(rules.validateAddressString(path, "DeviceAddress", ""));
         }
     }
 }

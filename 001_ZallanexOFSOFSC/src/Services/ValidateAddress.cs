@@ -90,9 +90,11 @@ namespace Zallanex.OFS.OFSC.Services
                         break;
                     }
                 }
+                // A prefix outside the list is refused. An empty address passes here, so an alias
+                // can wait for its address; saving the configuration lists it.
                 if (!flag)
                 {
-                    return true;
+                    return keyValue == string.Empty;
                 }
 
 
