@@ -341,6 +341,7 @@ namespace Zallanex.Windows.Forms
 				if( _gridCellChildCtrls[ i ] is GridLabel )
  				{
 					GridLabel gridLabel = _gridCellChildCtrls[ i ] as GridLabel;
+					gridLabel.Expand -= new GridLabel.ExpandClickEventHandler( OnGridCellExpand );
 					gridLabel.Expand += new GridLabel.ExpandClickEventHandler( OnGridCellExpand );
 				}
                 
