@@ -80,9 +80,12 @@ namespace Zallanex.Windows.Forms
 		protected override void OnPaint(PaintEventArgs pe)
 		{
 			Rectangle r1 = new Rectangle( 0, 0, 20, Height );
-			pe.Graphics.DrawLine( p1, 0, Height, Width, Height);
+			using( SolidBrush backBrush = new SolidBrush( BackColor ) )
+			{
+				pe.Graphics.FillRectangle( backBrush, ClientRectangle );
+			}
+			pe.Graphics.DrawLine( p1, 0, Height - 1, Width, Height - 1);
 			pe.Graphics.FillRectangle( brush, r1 );
-			BackColor = Color.Green;
 			base.OnPaint(pe);
 		}
 
