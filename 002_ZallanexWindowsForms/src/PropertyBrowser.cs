@@ -282,7 +282,7 @@ namespace Zallanex.Windows.Forms
     }
 
     /// <summary>
-    /// Only false has an effect; true does not show the title panel again. panel2 is undocked,
+    /// False hides the title panel and true shows it again. On hiding, panel2 is undocked,
     /// stretched over the whole control and docked again so it fills the space the hidden title
     /// leaves.
     /// </summary>
@@ -298,6 +298,11 @@ namespace Zallanex.Windows.Forms
             this.panel2.Dock = DockStyle.Fill;
             // Keeps a 1-pixel gap at the top.
             this.DockPadding.Top = 1;
+        }
+        else
+        {
+            this.grid3dPanel1.Show();
+            this.DockPadding.Top = 0;
         }
     }
 
