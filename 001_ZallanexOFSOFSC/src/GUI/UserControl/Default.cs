@@ -299,6 +299,8 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 			if (defaultDeviceInfoGridManager == null)
 			{
 				defaultDeviceInfoGridManager = new DefaultDeviceInfoGridManager(this.propertyBrowserdefault.GridInternal, configService.DeviceTemplate, false);
+				this.InitDefaultDeviceInfoGrid();
+				this.defaultDeviceInfoGridManager.PopulateGrid();
 			}
 			defaultDeviceInfoGridManager.ChangeContext(configService.DeviceTemplate);
 		}
