@@ -135,6 +135,16 @@ namespace OFSconf.Tests
                 }
                 Assert.Equal(2, list.Items.Count);
                 Assert.Equal(2, Program.Config.Devices.Count);
+                // A new alias given a character that names may not hold is removed too, and the
+                // grid goes back to the first alias.
+                using (DialogAnswer answer = new DialogAnswer(DialogResult.OK))
+                {
+                    Program.Click("NewDeviceAlias");
+                    EndLabelEdit(list, "Pump.3");
+                    Assert.Equal(new[] { Program.Resources.GetString("Message.InvalidCharacters") }, answer.Shown);
+                }
+                Assert.Equal(2, list.Items.Count);
+                Assert.Same(((DeviceListItem)list.Items[0]).DeviceInfo, page.deviceInfoGridManager.DeviceInfoObj);
                 SelectOnly(list, 1);
 
                 // Renaming to a name already taken, whatever its case, or to nothing is refused;
