@@ -189,7 +189,10 @@ namespace Zallanex.OFS.OFSC.Components
 			graphics.DrawLine(lightpen, 0, 0, 0, titleBarHeight-1);
 			graphics.DrawLine(darkPen,this.Width-1, 1, this.Width-1, titleBarHeight-1);
 			graphics.DrawLine(darkPen,1,titleBarHeight-1, this.Width-1, titleBarHeight-1);
-			lightpen.Dispose(); darkPen.Dispose(); lightBrush.Dispose(); darkBrush.Dispose();
+			lightpen.Dispose();
+			darkPen.Dispose();
+			lightBrush.Dispose();
+			darkBrush.Dispose();
 			// select the image to be printed
 			if(state==PageState.CLOSED)
 				graphics.DrawImage(PanelBar.bitmapPlus, bitMapPosition);
