@@ -128,7 +128,7 @@ public class DataGridComboBoxColumn : DataGridColumnStyle {
              // Selects the first entry left from an earlier edit, if any, because the list is not
              // rebuilt here.
              if (innerCombo.Items.Count > 0)
-             innerCombo.SelectedIndex = 0;             
+                 innerCombo.SelectedIndex = 0;             
 		 }
 
 		if (cellIsVisible)
