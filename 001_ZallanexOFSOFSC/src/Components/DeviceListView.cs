@@ -383,8 +383,8 @@ namespace Zallanex.OFS.OFSC.Components
                 }
 
                 // Invalid characters end the edit at once with an information box. This skips the
-                // Yes/No prompt. A New item is removed as Yes removes it below; otherwise deviceMode
-                // is left as it is.
+                // Yes/No prompt. A New item is given up as Yes gives it up below; otherwise
+                // deviceMode is left as it is.
                 if (!(DeviceInfo.IsValidName(newText)))
                 {
                     message = resService.GetString("Message.InvalidCharacters");
@@ -392,14 +392,7 @@ namespace Zallanex.OFS.OFSC.Components
                     args.CancelEdit = true;
                     if (deviceMode == DeviceMode.New)
                     {
-                        Items.RemoveAt(args.Item);
-                        if (Items.Count > 0)
-                        {
-                            Items[0].Selected = true;
-                        }
-                        deviceStatusChangedHandler(this, new EventArgs());
-                        deviceMode = DeviceMode.None;
-                        ArrangeIcons();
+                        GiveUpEdit(args);
                     }
                     return;
                 }
@@ -417,23 +410,7 @@ namespace Zallanex.OFS.OFSC.Components
 
 				if (dr == DialogResult.Yes)
 				{
-					if (deviceMode == DeviceMode.New)
-					{
-						// The item being created is the one being edited.
-						deviceList.Remove(((DeviceListItem)Items[args.Item]).DeviceInfo);
-						Items.RemoveAt(args.Item);
-						if (Items.Count > 0)
-						{
-							Items[0].Selected = true;							
-						}
-					}
-					// Raised without a null check, so a DeviceStatusChanged subscriber must exist
-					// before any edit ends.
-					deviceStatusChangedHandler(this, new EventArgs());
-					args.CancelEdit = true;
-					deviceMode = DeviceMode.None;
-					ArrangeIcons();
-                                
+					GiveUpEdit(args);
 				}
 				else
 				{
@@ -469,6 +446,29 @@ namespace Zallanex.OFS.OFSC.Components
 				deviceMode = DeviceMode.None;
 				deviceStatusChangedHandler(this, new EventArgs());
 			}
+		}
+		/// <summary>
+		/// Ends a label edit the user gives up: a New item is removed and the first alias is
+		/// selected; the name shown stays as it was.
+		/// </summary>
+		private void GiveUpEdit(LabelEditEventArgs args)
+		{
+			if (deviceMode == DeviceMode.New)
+			{
+				// The item being created is the one being edited.
+				deviceList.Remove(((DeviceListItem)Items[args.Item]).DeviceInfo);
+				Items.RemoveAt(args.Item);
+				if (Items.Count > 0)
+				{
+					Items[0].Selected = true;
+				}
+			}
+			// Raised without a null check, so a DeviceStatusChanged subscriber must exist
+			// before any edit ends.
+			deviceStatusChangedHandler(this, new EventArgs());
+			args.CancelEdit = true;
+			deviceMode = DeviceMode.None;
+			ArrangeIcons();
 		}
 		/// <summary>
 		/// Copies the current device to clipboard.
