@@ -21,10 +21,7 @@ namespace Zallanex.OFS.OFSC.Components
 
 		public DeviceListItem(DeviceInfo deviceInfo)
 		{
-			this.deviceInfo = deviceInfo;
-			this.deviceInfo.DevicePropertyChanged += new EventHandler(DeviceInfoChanged);
-            this.deviceInfo.genericDeviceInfo.DeviceGenericPropertyChanged += new EventHandler(DeviceGenericInfoChanged);
-			DeviceInfoChanged(deviceInfo, null);
+			this.DeviceInfo = deviceInfo;
 		}
 
 		private void DeviceInfoChanged(object sender, EventArgs args)

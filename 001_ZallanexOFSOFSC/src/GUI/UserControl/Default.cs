@@ -291,17 +291,12 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 		}
 
 		/// <summary>
-		/// Reuses the existing manager when there is one and points it at the current device
-		/// template.
+		/// Reuses the existing manager when there is one, or builds it as the page's load does,
+		/// and points it at the current device template.
 		/// </summary>
 		public void RunOpenArchiveDefaultDevices()
 		{
-			if (defaultDeviceInfoGridManager == null)
-			{
-				defaultDeviceInfoGridManager = new DefaultDeviceInfoGridManager(this.propertyBrowserdefault.GridInternal, configService.DeviceTemplate, false);
-				this.InitDefaultDeviceInfoGrid();
-				this.defaultDeviceInfoGridManager.PopulateGrid();
-			}
+			this.InitDefaultdevice();
 			defaultDeviceInfoGridManager.ChangeContext(configService.DeviceTemplate);
 		}
 	}

@@ -340,15 +340,9 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 
         public void RunOpenArchiveDynamicDevices()
         {
-            // When the manager is first created here, the handlers are attached and the grid is
-            // populated. The existing grid is simply switched to the current dynamic-device
-            // configuration.
-            if (dynamicDeviceInfoGridManager == null)
-            {
-                dynamicDeviceInfoGridManager = new Zallanex.OFS.OFSC.Core.DefaultDeviceInfoGridManager(propertyBrowserdynamic.GridInternal, configService.DynamicDevice, true);
-                InitDynamicDeviceInfoGrid();
-                dynamicDeviceInfoGridManager.PopulateGrid();
-            }
+            // A manager not built yet is built as the page's load builds it, with its handlers and
+            // rows. The grid is then switched to the current dynamic-device configuration.
+            InitDeviceWithoutAlias();
             dynamicDeviceInfoGridManager.ChangeContext(configService.DynamicDevice);
         }
     }
