@@ -164,6 +164,11 @@ namespace OFSconf.Tests
                 Assert.True(Program.Enter(name, "Pump1"));
                 Assert.False(DeviceInfoGridValidator.ValidState);
                 Assert.Equal("Pump2", Program.Config.Devices[1].DeviceName);
+                // Once the name is put back, a rename in the list to a free name is taken.
+                Assert.False(Program.Enter(name, "Pump2"));
+                Program.Click("Rename");
+                EndLabelEdit(list, "Pump4");
+                Assert.Equal("Pump4", Program.Config.Devices[1].DeviceName);
                 Assert.False(Program.Enter(name, "Pump3"));
                 Assert.Equal("Pump3", list.Items[1].Text);
                 using (DialogAnswer answer = new DialogAnswer(DialogResult.OK))

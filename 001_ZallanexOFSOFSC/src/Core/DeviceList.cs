@@ -8,11 +8,6 @@ namespace Zallanex.OFS.OFSC.Core
 	[Serializable()]
 	public class DeviceList : CollectionBase
 	{
-		/// <summary>
-		/// Set by the two-argument Contains. While it is true, the one-argument Contains returns
-		/// true without searching.
-		/// </summary>
-		bool flag;
 		#region Constructors
 		public DeviceList()
 		{
@@ -77,27 +72,19 @@ namespace Zallanex.OFS.OFSC.Core
 		/// </summary>
 		public bool Contains(string deviceName)
 		{
-			if(flag == false)
+			deviceName = deviceName.Trim();
+			foreach (DeviceInfo item in List)
 			{
-				deviceName = deviceName.Trim();
-				foreach (DeviceInfo item in List)
+				if(string.Compare(item.DeviceName.ToLowerInvariant(),deviceName.ToLowerInvariant()) == 0)
 				{
-					if(string.Compare(item.DeviceName.ToLowerInvariant(),deviceName.ToLowerInvariant()) == 0)
-					{
-						return true;
-					}
+					return true;
 				}
-					return false; 
 			}
-			else
-			{
-				return true;
-			}
+			return false; 
 		}
 
 		/// <summary>
-		/// Case-insensitive search that skips one instance, for renaming. The result is also kept
-		/// in the flag.
+		/// Case-insensitive search that skips one instance, for renaming.
 		/// </summary>
 		public bool Contains(string deviceName, DeviceInfo deviceInfoExclude)
 		{
@@ -108,12 +95,10 @@ namespace Zallanex.OFS.OFSC.Core
 				{
 					if ( string.Compare(item.DeviceName,deviceName,true,CultureInfo.InvariantCulture) == 0)
 					{
-						flag = true;
 						return true;
 					}
 				}
 			}
-			flag = false; 
 			return false; 
 		}
 
