@@ -1,7 +1,9 @@
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
+using Zallanex.OFS.OFSC.Core.Enums;
 using Zallanex.OFS.OFSC.GUI;
+using Zallanex.OFS.OFSC.Services.Configuration;
 
 namespace OFSconf.Tests
 {
@@ -33,6 +35,17 @@ namespace OFSconf.Tests
                 Assert.Equal(120, Program.Config.CommunicationSettings.SamplingRate);
                 ListView list = Program.Field<Zallanex.OFS.OFSC.GUI.UserControl.Devices>(form, "devices1").listViewDevices;
                 Assert.Equal("MODBUS01:17/U", list.Items[1].SubItems[1].Text);
+
+                // An archive saved while locked opens locked.
+                File.WriteAllText(archive + ".xml", File.ReadAllText(archive + ".xml").Replace("<add key=\"Lock\" value=\"False\" />", "<add key=\"Lock\" value=\"True\" />"));
+                Assert.True(new XmlConfigService(ArchiveType.Custom, archive + ".xml").IsLocked());
+
+                // A path that cannot be written is reported.
+                using (DialogAnswer answer = Program.FileDialogAnswer("/sys/ofsconf.xml"))
+                {
+                    Program.Click("SaveArchiveAs");
+                    Assert.Contains(answer.Shown, text => text.StartsWith(Program.Resources.GetString("Message.ArchiveNotSaved")));
+                }
             }
             finally
             {

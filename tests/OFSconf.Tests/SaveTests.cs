@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using Zallanex.OFS.OFSC.Core;
@@ -38,6 +40,16 @@ namespace OFSconf.Tests
             MainForm form = Program.OpenMainForm();
             try
             {
+                // A save that ends before its progress window is up still closes the window.
+                ProgressDialog progress = Program.Field<ProgressDialog>(form, "pDialog");
+                IAsyncResult save = new MethodInvoker(delegate { Program.Call(form, "SaveData"); }).BeginInvoke(null, null);
+                Thread.Sleep(1500);
+                int ticks = 0;
+                using (new DialogAnswer(delegate(Form dialog) { if (++ticks == 40) dialog.DialogResult = DialogResult.Cancel; }))
+                    Assert.Equal(DialogResult.OK, progress.ShowDialog(form));
+                while (!save.IsCompleted)
+                    Application.DoEvents();
+
                 Program.Config.Devices.Add(DeviceGridTests.NewDevice("Press1", "MBT:192.168.1.10/U"));
                 Program.Config.Devices.Add(DeviceGridTests.NewDevice("Pump1", "MODBUS01:17/U"));
                 // The rate is typed into its box and the box keeps the focus when Save is clicked.

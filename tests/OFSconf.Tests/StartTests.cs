@@ -46,6 +46,10 @@ namespace OFSconf.Tests
                         Application.DoEvents();
                         Assert.Equal(node.Tag.ToString() == "PLC" ? "PLCSetting" : node.Tag.ToString(), Program.ShownPage(form).GetType().Name);
                     }
+                // Back on the Devices node after another page, its commands are given back.
+                tree.SelectedNode = tree.Nodes[0];
+                Application.DoEvents();
+                Assert.True(((CommandBarItem)Program.Menus["NewDeviceAlias"]).IsEnabled);
             }
             finally
             {

@@ -318,10 +318,9 @@ namespace Zallanex.OFS.OFSC.GUI
                 string MachineName = System.Diagnostics.Process.GetCurrentProcess().ProcessName;
                 p = System.Diagnostics.Process.GetProcessesByName(MachineName);
 
-				// This takes the first process with this name, which is not necessarily the
-				// current one. The close logic spares only this id when it kills the other
-				// instances.
-				PID_PROCESS = p[0].Id;
+				// The close logic spares only this id, the current process, when it kills the
+				// other instances.
+				PID_PROCESS = System.Diagnostics.Process.GetCurrentProcess().Id;
 			}
 
 			treeViewOptions.EndUpdate();
@@ -340,7 +339,8 @@ namespace Zallanex.OFS.OFSC.GUI
 				try
 				{
 					// The Symb subkey is deleted first because DeleteSubKey fails on a key that
-					// still has children. If Symb is absent, the catch retries without it.
+					// still has children. If Symb is absent, the catch retries without it, passing
+					// over a key that is already gone.
 					Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\Zallanex Automation\OFSOpen\Symb");
 					Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\Zallanex Automation\OFSOpen");
 					Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\Zallanex Automation\OPCsrv");
@@ -348,8 +348,8 @@ namespace Zallanex.OFS.OFSC.GUI
 							
 				catch(Exception)
 				{
-					Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\Zallanex Automation\OFSOpen");
-					Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\Zallanex Automation\OPCsrv");
+					Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\Zallanex Automation\OFSOpen", false);
+					Microsoft.Win32.Registry.LocalMachine.DeleteSubKey(@"SOFTWARE\Zallanex Automation\OPCsrv", false);
 				}
 				// The flag is cleared so that the old-registry cleanup runs at most once per
 				// session.
@@ -1222,15 +1222,16 @@ namespace Zallanex.OFS.OFSC.GUI
 
 		/// <summary>
 		/// This sets any public property by name from any thread. It re-enters itself through
-		/// Invoke when called off the control's thread. Every property whose name matches ignoring
-		/// case is set, and an unknown name does nothing.
+		/// the main window's Invoke when called off its thread, so the value is set from the
+		/// window's message loop even while the control has no handle yet. Every property whose
+		/// name matches ignoring case is set, and an unknown name does nothing.
 		/// </summary>
 		private void SetControlPropertyValue(Control oControl, string propName, Object propValue)
 		{
-			if (oControl.InvokeRequired)
+			if (this.InvokeRequired)
 			{
 				SetControlValueCallback d = new SetControlValueCallback(SetControlPropertyValue);
-				oControl.Invoke(d, new object[] { oControl, propName, propValue });
+				this.Invoke(d, new object[] { oControl, propName, propValue });
 			}
 			else
 			{
@@ -1384,12 +1385,16 @@ namespace Zallanex.OFS.OFSC.GUI
 					}
 					#endregion
 
-					configService.SaveXmlArchive(saveDlg.FileName);
+					if (!configService.SaveXmlArchive(saveDlg.FileName))
+					{
+						MessageBox.Show(this, resService.GetString("Message.ArchiveNotSaved"), resService.GetString("Message.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
 				}
 			}
 			catch(Exception aexp)
 			{
 				Console.WriteLine(aexp.StackTrace);
+				MessageBox.Show(this, resService.GetString("Message.ArchiveNotSaved") + "\n" + aexp.Message, resService.GetString("Message.Error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			saveDlg.Dispose();
 		}
@@ -2049,8 +2054,7 @@ namespace Zallanex.OFS.OFSC.GUI
 				return;
 			}
 
-            // While the diagnostic log option is on, this handler always stops here. It jumps back
-            // to Diagnostic when the path is empty.
+            // While a log option is on without a path, leaving Diagnostic jumps back to it.
             if (diagnostic1.diagnosticLogTrace1.checkDiagLogFile == true)
             {
                 if ((e.Node.Tag.ToString() != "Diagnostic"))
@@ -2059,9 +2063,9 @@ namespace Zallanex.OFS.OFSC.GUI
                     {
                         MessageBox.Show(resService.GetString("Display.Filename"));
                         this.treeViewOptions.SelectedNode = this.diagnostic;
+                        return;
                     }
                 }
-                return;
             }
             if (diagnostic1.diagnosticLogTrace1.checkNetworkLogFile == true)
             {
@@ -2071,9 +2075,9 @@ namespace Zallanex.OFS.OFSC.GUI
                     {
                         MessageBox.Show(resService.GetString("Display.Filename"));
                         this.treeViewOptions.SelectedNode = this.diagnostic;
+                        return;
                     }
                 }
-                return;
             }
 
 
@@ -2196,6 +2200,7 @@ namespace Zallanex.OFS.OFSC.GUI
 				{
 					return;
 				}
+			lastNode = treeViewOptions.SelectedNode;
 
 			try
 			{

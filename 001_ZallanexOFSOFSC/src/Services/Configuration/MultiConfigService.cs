@@ -250,8 +250,12 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
                 BugDialog errDlg = new BugDialog("The Setup is corrupted and Unable to start. Please reinstall the application", e.StackTrace);
                 errDlg.ShowDialog();
             }
-            // After an exception primaryService may still be null, in which case this call throws
-            // again.
+            // After an exception before the configuration was read, the program cannot start.
+            if (primaryService == null)
+            {
+                StartUp.ExitApplication = true;
+                return;
+            }
             ResetSyncData();
 
             if (IsLocked())
@@ -629,7 +633,8 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
             }
             catch(System.Xml.XmlException)
             {
-                // An unreadable file is deleted, so the retry recreates it as the default.
+                // An unreadable file is closed and deleted, so the retry recreates it as the default.
+                fileStream.Close();
                 File.Delete(resourceFilePath);
                 return GetSupportedLanguages();
             }
@@ -1003,8 +1008,7 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
         }
         public bool SaveXmlArchive(string fileName)
         {
-            XmlConfigService.SaveConfiguration(primaryService,fileName);
-            return true;
+            return XmlConfigService.SaveConfiguration(primaryService,fileName);
         }
 
         /// <summary>

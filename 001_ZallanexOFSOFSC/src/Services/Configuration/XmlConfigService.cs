@@ -243,8 +243,8 @@ namespace Zallanex.OFS.OFSC.Services.Configuration
 				int l1;
 				if (Lock != null)
 				{
-					l1 = Utils.GetValidInt(Lock.GetAttribute("value"),0);
-					// Any nonzero value counts as locked.
+					// The saver writes "True" or "False"; otherwise any nonzero value counts as locked.
+					l1 = (Lock.GetAttribute("value") == "True") ? 1 : Utils.GetValidInt(Lock.GetAttribute("value"),0);
 					this.lockStatus = ((( l1 == 0))? false:true);
 				}
 
