@@ -109,6 +109,12 @@ namespace OFSconf.Tests
                     Assert.Equal(Program.Resources.GetString("Diagnostic.LogFileType"), answer.Shown[1]);
                 }
                 Assert.Equal("/tmp/trace.log", Program.Config.DiagnosticSettings.DiagnosticLogPath);
+                // A file refused in the file dialog keeps the path, and the other pages open.
+                using (Program.FileDialogAnswer("/tmp/trace\u200E.log"))
+                    ((Button)Find(form, "Diagnostic", "btnDiagLog")).PerformClick();
+                Assert.Equal("/tmp/trace.log", Program.Config.DiagnosticSettings.DiagnosticLogPath);
+                Program.Select(form, "Symbols");
+                Assert.Equal("Symbols", Program.ShownPage(form).GetType().Name);
             }
             finally
             {
@@ -164,9 +170,27 @@ namespace OFSconf.Tests
                 grid.CurrentCell = new DataGridCell(10, 1);
                 Program.Click("SymbolDeleteGridEntry");
                 Assert.Equal(10, symbols.Rows.Count);
+
+                // A suffix changed to the one a later entry has is the one cleared.
+                TextBox suffix = ((DataGridTextBoxColumn)grid.TableStyles[0].GridColumnStyles[1]).TextBox;
+                Program.Click("SymbolNewGridEntry");
+                suffix.Text = "ABC";
+                Program.Click("SymbolNewGridEntry");
+                suffix.Text = "XYZ";
+                grid.CurrentCell = new DataGridCell(10, 1);
+                suffix.Text = "XYZ";
+                using (DialogAnswer answer = new DialogAnswer(DialogResult.OK))
+                {
+                    grid.CurrentCell = new DataGridCell(11, 1);
+                    Assert.Equal(new[] { Program.Resources.GetString("Message.DuplicateExtension") }, answer.Shown);
+                }
+                Assert.Equal(new object[] { "", "XYZ" }, new[] { symbols.Rows[10][1], symbols.Rows[11][1] });
             }
             finally
             {
+                while (Program.Config.SymbolSettings.SymbolList.Rows.Count > 10)
+                    Program.Config.SymbolSettings.SymbolList.Rows.RemoveAt(10);
+                CustomValidator.ValidState = true;
                 deadband.Rows.Clear();
                 Program.CloseMainForm(form);
             }

@@ -263,10 +263,13 @@ private bool               cellDirtyStateValidated = true;
 									{
 										dubMess=0;
 									}
+									// The entry just edited or added is cleared and focused: a
+									// later row that was left as it was keeps its suffix.
+									DataRow laterRow = ((DataTable)this.DataSource).Rows[j];
+									if (laterRow.RowState == DataRowState.Unchanged && !laterRow.HasVersion(DataRowVersion.Proposed))
+										j = i;
 									this.Focus();
 									this.CurrentCell = new DataGridCell(j, 1);
-									// The other matching cell, j, is cleared and focused, not the
-									// one being checked.
 									this[j,1] = string.Empty;
 									extensionTxt.BackColor = Color.Red;
 									extensionTxt.Focus();

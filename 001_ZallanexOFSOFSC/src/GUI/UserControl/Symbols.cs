@@ -361,9 +361,9 @@ namespace Zallanex.OFS.OFSC.GUI.UserControl
 			{
 					configService.ConfigChanged=true;
 			}		
-			// Letters, digits, numpad digits and Backspace go on to base handling. Every other
-			// dialog key is reported as handled.
-			return (!(keyCode >= 'A' & keyCode <= 'Z') && !(keyCode >= '0' & keyCode <= '9') && !(keyCode >= '`' & keyCode <= 'i') && keyCode != (char)(Keys.Back)) || base.ProcessDialogKey (keyData);
+			// Every key goes on to base handling, so Tab, Enter, Escape and the arrows keep their
+			// dialog meaning.
+			return base.ProcessDialogKey (keyData);
 		
 		}
 	}
