@@ -551,10 +551,9 @@ namespace Zallanex.OFS.OFSC.Core
 					plc += "Q";
 					break;
 				default:
-					// With no PLC selected the whole suffix is dropped, including any N for the
-					// minimum profile. The trailing N and W flags that follow can still be
-					// appended without the leading '/'.
-					plc = "";
+					// With no PLC selected the N for the minimum profile is dropped, and the
+					// suffix too unless an N or W flag follows the '/'.
+					plc = "/";
 					break;
 			}
 
@@ -564,7 +563,7 @@ namespace Zallanex.OFS.OFSC.Core
 				plc += "N";
 			if (swap32bitValues)
 				plc += "W";
-			return plc;
+			return (plc == "/") ? "" : plc;
 		}
 
 		/// <summary>
